@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Shield : BodyObj
+{
+	public Shield()
+	{
+	}
+}
