@@ -69,7 +69,7 @@ public class AnimFrame :ScriptableObject
 			}
 		}
 		be.ToParent("frame");
-		be.ToParent("time");
+		be.ToParent("frames");
 	}
 
 	public void Load(BECode be)
