@@ -168,9 +168,14 @@ public static class Commands
 		foreach (GuiRecord r in GUI.StandInControls)
 		{
 			Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "[{0}] {1} \"{2}\"{3} at {4:0},{5:0}",
-				r.windowTitle ?? string.Empty, r.kind, r.text, string.IsNullOrEmpty(r.tooltip) ? string.Empty : " (" + r.tooltip + ")",
+				r.windowTitle ?? string.Empty, r.kind, Line(r.text), string.IsNullOrEmpty(r.tooltip) ? string.Empty : " (" + Line(r.tooltip) + ")",
 				r.rect.x + r.rect.width / 2, r.rect.y + r.rect.height / 2));
 		}
+	}
+
+	static string Line(string s)
+	{
+		return s == null ? string.Empty : s.Replace("\n", " / ");
 	}
 
 	// "show PATH": the object's children, components and their public fields.

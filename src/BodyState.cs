@@ -113,12 +113,12 @@ public class BodyState : MonoBehaviour {
 		if (CrossScene.Instance().state == CrossScene.State.Game)
 			RobotMeshCombiner.Combine(gameObject);
 
-		BroadcastMessage("OnFindJointAffactMelees");
+		BroadcastMessage("OnFindJointAffactMelees", SendMessageOptions.DontRequireReceiver);
 		GetComponent<BodyMove>().enabled = true;
 
 		member.team = team;
 		GameObject halo;
-		if(team == Team.blue)
+		if(team == Team.Blue)
 			halo = CommonPrefabs.Instance().blueHalo;
 		else
 			halo = CommonPrefabs.Instance().redHalo;

@@ -79,7 +79,7 @@ public class Chat : MonoBehaviour {
 	[RPC]
 	void RPCApplyGlobalChatText(string str, int sender) {
 		ScoreUI.PlayerInfor info = GetComponent<ScoreUI>().GetPlayer(sender);
-		if(info.team == PlayerInfoIntegrated.Team.RED){
+		if(info.team == Team.Red){
 			AddMessage(info.name + ":" + str, new Color(0.5f, 0.5f, 1));
 		}else{
 			AddMessage(info.name + ":" + str, new Color(1, 0.5f, 0.5f));

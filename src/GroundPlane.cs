@@ -352,7 +352,7 @@ public class GroundPlane : MonoBehaviour
 			GameObject building = levelMainUI.CreatePrefab(name);
 			building.name = name;
 			building.GetComponent<Block>().Load(be);
-			be.ToParent("root");
+			be.ToParent("blocks");
 		} 
 		
 		be.FindNode("/Nodes");

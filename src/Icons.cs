@@ -2,5 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class Icons : MonoBehaviour {
+	public enum Index { AddJoint = 4, DelJoint, Delete }
 	public List<Texture> icons;
 }

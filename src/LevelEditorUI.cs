@@ -27,7 +27,7 @@ public class LevelEditorUI : MonoBehaviour{
 		}else if (GUI.Button(rects[1], Lang.S(Lang.V.Save))) {
 			FileDlg file = GetComponent<FileDlg>();
 			file.cbOnOK = OnSaveLevel;
-			GetComponent<FileDlg>().SetPath(Application.dataPath + "\\..\\levels", true);
+			GetComponent<FileDlg>().SetPath(Application.dataPath + "/../levels", true);
         }
 		
 		if (GUI.Button(rects[2], Lang.S(Lang.V.Load))) {
@@ -37,7 +37,7 @@ public class LevelEditorUI : MonoBehaviour{
             }
 			FileDlg file = GetComponent<FileDlg>();
 			file.cbOnOK = OnLoadLevel;
-			GetComponent<FileDlg>().SetPath(Application.dataPath + "\\..\\levels", true);
+			GetComponent<FileDlg>().SetPath(Application.dataPath + "/../levels", true);
         }
 	}
 	
@@ -49,9 +49,9 @@ public class LevelEditorUI : MonoBehaviour{
 		bc.AddNode<string>("root", "level");
         GameObject.Find("Plane").GetComponent<GroundPlane>().Save(bc);
         if(word.IndexOf(".besharp")>=0){
-            bc.Save(path+"\\"+word, false);
+            bc.Save(path+"/"+word, false);
         }else{
-            bc.Save(path+"\\"+word+".besharp", false);
+            bc.Save(path+"/"+word+".besharp", false);
         }
 	}
 	

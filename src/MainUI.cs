@@ -11,7 +11,7 @@ public class MainUI : MonoBehaviour
         Structure,
         Anim,
         MouseDrag,
-        Test
+        Test, Select
     }
     public State state;
     public float rotateSpeed = 400;
@@ -75,7 +75,7 @@ public class MainUI : MonoBehaviour
             {
             FileDlg dlg = GetComponent<FileDlg>();
             dlg.cbOnOK = OnSaveRobot;
-            GetComponent<FileDlg>().SetPath(Application.dataPath+"\\..\\robots", true);
+            GetComponent<FileDlg>().SetPath(Application.dataPath+"/../robots", true);
             }
         }
 
@@ -83,7 +83,7 @@ public class MainUI : MonoBehaviour
         {
             FileDlg dlg = GetComponent<FileDlg>();
             dlg.cbOnOK = OnLoadRobot;
-		    GetComponent<FileDlg>().SetPath(Application.dataPath+"\\..\\robots", true);
+		    GetComponent<FileDlg>().SetPath(Application.dataPath+"/../robots", true);
         }
 		
 		for(int i=0;i<toolbarStrings.Length;++i)
@@ -195,7 +195,7 @@ public class MainUI : MonoBehaviour
         }
         else
         {
-            pathname = path + "\\" + word;
+            pathname = path + "/" + word;
         }
         be.Save(pathname,false);
         MD5Helper.Instance().ChangeFileName(pathname);

@@ -20,7 +20,7 @@ public class MeshImporterUI : MonoBehaviour {
 		{
 			FileDlg dlg=GetComponent<FileDlg>();
 			dlg.cbOnOK=OnSelectFolder;
-			GetComponent<FileDlg>().SetPath("d:", false);
+			GetComponent<FileDlg>().SetPath(".", false);
 		}
 		GUIHelper.ShowToolTip();
 	}
@@ -42,7 +42,7 @@ public class MeshImporterUI : MonoBehaviour {
             }
         }
 
-		DirectoryInfo meshdir=new DirectoryInfo(filename+"\\mesh");
+		DirectoryInfo meshdir=new DirectoryInfo(filename+"/mesh");
 		files=meshdir.GetFiles();		
 		List< FileInfo> objs=new List<FileInfo>();
 		foreach(FileInfo fi in files)
@@ -74,7 +74,7 @@ public class MeshImporterUI : MonoBehaviour {
 			SaveMesh(meshname,fi.FullName,be);
 		}
 		be.ToParent("root");
-		be.Save(Application.dataPath+"\\..\\MeshSuit\\"+direction.Name+".besharp",false);
+		be.Save(Application.dataPath+"/../MeshSuit/"+direction.Name+".besharp",false);
 	}
 
 

@@ -44,7 +44,7 @@ public class NetBirthPoint : BirthPoint {
 
         if (birthList.Count > 0)
         {
-            int index = Random.Range(0, birthList.Count);
+            int index = UnityEngine.Random.Range(0, birthList.Count);
             transform.position = birthList[index].transform.position;
             transform.rotation = birthList[index].transform.rotation;
         }

@@ -27,7 +27,7 @@ public class NetEditorUI : MonoBehaviour {
 		{
 			FileDlg dlg=GetComponent<FileDlg>();
 			dlg.cbOnOK=OnSaveLevel;
-			GetComponent<FileDlg>().SetPath(Application.dataPath+"\\..\\levels", true);
+			GetComponent<FileDlg>().SetPath(Application.dataPath+"/../levels", true);
 		}
 		if(GUI.Button(rects[1],new GUIContent(icons.icons[10],Lang.S(Lang.V.Load))))
 		{
@@ -39,7 +39,7 @@ public class NetEditorUI : MonoBehaviour {
 
 			FileDlg dlg=GetComponent<FileDlg>();
 			dlg.cbOnOK=OnLoadLevel;
-			GetComponent<FileDlg>().SetPath(Application.dataPath+"\\..\\levels", true);
+			GetComponent<FileDlg>().SetPath(Application.dataPath+"/../levels", true);
 			
 		}
 	}
@@ -68,7 +68,7 @@ public class NetEditorUI : MonoBehaviour {
         }
         else
         {
-            pathname = path + "\\" + word;
+            pathname = path + "/" + word;
         }
 		be.Save(pathname,false);
         MD5Helper.Instance().ChangeFileName(pathname);

@@ -108,7 +108,7 @@ public class ObjUI : MonoBehaviour
                 transform.parent = attach.parent;
                 attach.ResetRotation();
                 GameObject.Find("/Body").GetComponent<AnimSet>().NotifyDelJoint( joint );
-                ResetSonConnectRigidbody(GameObject.Find("/Body").transform, transform, attach.parent.GetComponent<Rigidbody>());
+                ResetSonConnectRigidbody(GameObject.Find("/Body").transform, transform, attach.parent.collider.attachedRigidbody);
                 RotateBall.Instance().Show(null);
                 state = State.Son;
             }

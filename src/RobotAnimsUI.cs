@@ -29,7 +29,7 @@ public class RobotAnimsUI : MonoBehaviour
     {
         enabled = true;
         robotName = MD5Helper.Instance().GetShortName(filename);
-        robotName = robotName.Substring(robotName.LastIndexOf("\\")+1);
+        robotName = System.IO.Path.GetFileName(robotName);
 
         AnimSet set = body.GetComponent<AnimSet>();
         anims = new List<TimeAnim>();

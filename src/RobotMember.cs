@@ -69,7 +69,7 @@ public class RobotMember :TeamMember {
     {
         RobotList.Instance().Del(team, this);
 
-        BroadcastMessage("OnRobotDie");
+        BroadcastMessage("OnRobotDie", SendMessageOptions.DontRequireReceiver);
 
         if (GetComponent<RobotAI>())
         {

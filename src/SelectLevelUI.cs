@@ -68,7 +68,7 @@ public class SelectLevelUI : MonoBehaviour {
 		BECodeLib.BECode be = GameSave.Instance().be;
 		be.FindNode("/level");
 		
-		string deststr = filename.Substring(filename.LastIndexOf("\\")+1);
+		string deststr = System.IO.Path.GetFileName(filename);
 		be.focusNode.SetObj<string>(deststr);
 		GameSave.Instance().Save();
 		CrossScene.Instance().selectLevel = deststr;

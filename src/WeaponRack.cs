@@ -81,6 +81,12 @@ public class WeaponRack : MonoBehaviour {
 			GameObject.Find("Main Camera").GetComponent<QuestionDlg>().Show(Lang.S(Lang.V.Menu), Lang.S(Lang.V.Back_to_Main_Menu));
 			GameObject.Find("Main Camera").GetComponent<QuestionDlg>().cbOnOK = OnMainMenu;
 		}
+		RaycastHit hit;
+		if(Input.GetMouseButtonDown(0) && mainUI.boolWeapnRackEnable && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit) && hit.collider.transform.parent == rack.transform){
+			CreateManage cm = GameObject.Find("/CreatingObjs").GetComponent<CreateManage>();
+			if(!cm.creatingObj)
+				cm.creatingObj = cm.GetRobotParts(CrossScene.Instance().robotType).CreatePrefab(hit.collider.name).GetComponent<BasicObj>();
+		}
 	}
 
 	void OnMainMenu()

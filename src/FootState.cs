@@ -1,0 +1,1 @@
+public enum FootState { Stay, Foward, Back, Left, Right, Rush, RushBack, RushLeft, RushRight, Jump }

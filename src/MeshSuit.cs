@@ -1,0 +1,5 @@
+using UnityEngine;
+
+//a suit of meshes and textures (MeshSuit/<name>.besharp); nothing loads one yet
+public class MeshSuit {
+}

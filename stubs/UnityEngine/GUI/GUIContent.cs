@@ -1,0 +1,18 @@
+// Stand-in of the engine's API: GUIContent, the text, image and tooltip of a control.
+namespace UnityEngine
+{
+	public class GUIContent
+	{
+		public string text = string.Empty;
+		public Texture image;
+		public string tooltip = string.Empty;
+
+		public GUIContent() { }
+		public GUIContent(string text) { this.text = text; }
+		public GUIContent(Texture image) { this.image = image; }
+		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
+		public GUIContent(Texture image, string tooltip) { this.image = image; this.tooltip = tooltip; }
+		public GUIContent(string text, Texture image, string tooltip) { this.text = text; this.image = image; this.tooltip = tooltip; }
+		public GUIContent(GUIContent src) { text = src.text; image = src.image; tooltip = src.tooltip; }
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in of the engine's API: ConstantForce, a data holder; nothing applies it.
+namespace UnityEngine
+{
+	public class ConstantForce : Behaviour
+	{
+		public Vector3 force, relativeForce;
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in of the engine's API: ContactPoint, one point of a Collision.
+namespace UnityEngine
+{
+	public struct ContactPoint
+	{
+		public Vector3 point, normal;
+		public Collider thisCollider, otherCollider;
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in of the engine's API: ForceMode, with the engine's values.
+namespace UnityEngine
+{
+	public enum ForceMode
+	{
+		Force = 0,
+		Impulse = 1,
+		VelocityChange = 2,
+		Acceleration = 5
+	}
+}

@@ -1,0 +1,20 @@
+// Stand-in of the engine's API: RaycastHit, what a physics query met.
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+
+		public Transform transform
+		{
+			get { return collider != null ? collider.transform : null; }
+		}
+
+		public Rigidbody rigidbody
+		{
+			get { return collider != null ? collider.attachedRigidbody : null; }
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in of the engine's API: MeshRenderer, a data holder.
+namespace UnityEngine
+{
+	public class MeshRenderer : Renderer
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in of the engine's API: TrailRenderer, a data holder (nothing is drawn).
+namespace UnityEngine
+{
+	public sealed class TrailRenderer : Renderer
+	{
+	}
+}

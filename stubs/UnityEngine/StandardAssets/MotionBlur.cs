@@ -1,0 +1,6 @@
+// Stand-in of the engine's standard-asset camera effect MotionBlur: a component that is only switched on and off.
+using UnityEngine;
+
+public class MotionBlur : MonoBehaviour
+{
+}
