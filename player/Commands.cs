@@ -16,7 +16,7 @@ public static class Commands
 	public static void Start(string scene, TextWriter output)
 	{
 		Out = output;
-		Quit = false;
+		Quit = Runtime.QuitRequested = false;
 		foreach (string dir in new string[] { "robots", "levels", "MeshSuit", Application.dataPath })
 		{
 			Directory.CreateDirectory(dir);
@@ -200,21 +200,21 @@ public static class Commands
 
 	static string Text(object v)
 	{
+		UnityEngine.Object o = v as UnityEngine.Object;
+		if (o != null)
+		{
+			return o.name;
+		}
 		System.Collections.IEnumerable list = v as System.Collections.IEnumerable;
 		if (list != null && !(v is string))
 		{
 			System.Collections.Generic.List<string> items = new System.Collections.Generic.List<string>();
-			foreach (object o in list)
+			foreach (object item in list)
 			{
-				items.Add(Text(o));
+				items.Add(Text(item));
 			}
 			return "[" + string.Join(", ", items) + "]";
 		}
-		UnityEngine.Object o2 = v as UnityEngine.Object;
-		if (o2 != null)
-		{
-			return o2.name;
-		}
-		return v == null || (v is UnityEngine.Object) ? "null" : v.ToString();
+		return v == null || v is UnityEngine.Object ? "null" : v.ToString();
 	}
 }

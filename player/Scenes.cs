@@ -72,6 +72,7 @@ public static partial class Scenes
 		}
 		List<Vector3> v = new List<Vector3>();
 		List<Vector2> uv = new List<Vector2>();
+		List<Vector4> tan = new List<Vector4>();
 		List<int> tri = new List<int>();
 		Vector3[] dirs = { Vector3.right, Vector3.left, Vector3.up, Vector3.down, Vector3.forward, Vector3.back };
 		foreach (Vector3 n in dirs)
@@ -81,6 +82,10 @@ public static partial class Scenes
 			int s = v.Count;
 			v.Add((n - a - b) * 0.5f); v.Add((n + a - b) * 0.5f); v.Add((n + a + b) * 0.5f); v.Add((n - a + b) * 0.5f);
 			uv.Add(new Vector2(0, 0)); uv.Add(new Vector2(0, 1)); uv.Add(new Vector2(1, 1)); uv.Add(new Vector2(1, 0));
+			for (int i = 0; i < 4; i++)
+			{
+				tan.Add(new Vector4(b.x, b.y, b.z, -1));
+			}
 			tri.AddRange(new int[] { s, s + 1, s + 2, s, s + 2, s + 3 });
 		}
 		cube = new Mesh();
@@ -88,6 +93,7 @@ public static partial class Scenes
 		cube.vertices = v.ToArray();
 		cube.uv = uv.ToArray();
 		cube.triangles = tri.ToArray();
+		cube.tangents = tan.ToArray();
 		cube.RecalculateNormals();
 		cube.RecalculateBounds();
 		return cube;

@@ -52,7 +52,7 @@ public class HallUI : MonoBehaviour
             if (cut < 0 || host.comment.Substring(cut + 1) != ((int)CrossScene.Instance().area).ToString())
                 continue;
             float y = rects[4].yMin * row++;
-            if (GUI.Button(new Rect(rects[4].xMin, y, rects[4].width, rects[4].height), new GUIContent(host.gameName, Lang.S(Lang.V.JoinRoom))))
+            if (GUI.Button(new Rect(rects[4].xMin, y, rects[4].width, rects[4].height), host.gameName))
             {
                 CrossScene.Instance().hostData = host;
                 CrossScene.Instance().isServer = false;

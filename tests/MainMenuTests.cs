@@ -25,7 +25,7 @@ public class MainMenuTests
 		Host.Start("mainmenu");
 		Host.Do("click Change name", "type Robo", "click OK", "click Multi game");
 		Assert.Contains("[Net area]", Host.Gui());
-		Host.Do("click Unknown", "click China Telecom", "click OK");
+		Host.Do("click Unknown 2", "click China Telecom", "click OK");
 		Assert.Equal(Lang.V.CN_TELECOM, CrossScene.Instance().area);
 		BECode be = new BECode();
 		be.Load("gamesave.be", false);
@@ -65,7 +65,7 @@ public class MainMenuTests
 		Host.Restart("mainmenu");
 		Assert.Contains("[Change name]", Host.Do("click Multi game", "gui"));
 		Host.Do("click Change name", "type Robo", "click OK");
-		Host.Do("click Multi game", "click Unknown", "click Other area", "click OK");
+		Host.Do("click Multi game", "click Unknown 2", "click Other area", "click OK");
 		Assert.Contains("scene RobotSelect", Host.Do("click Multi game"));
 		Host.Restart("mainmenu");
 		Assert.Contains("quit", Host.Do("click Quit"));

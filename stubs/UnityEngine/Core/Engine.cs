@@ -225,7 +225,7 @@ namespace UnityEngine.StandIn
 
 		internal static Type ElementType(Type t)
 		{
-			if (t.IsArray)
+			if (t.IsArray && t.GetArrayRank() == 1)
 			{
 				return t.GetElementType();
 			}

@@ -7,20 +7,17 @@ namespace UnityEngine
 		public Collider collider;
 		public Rigidbody rigidbody;
 		public GameObject gameObject;
-		public Transform transform;
 		public ContactPoint[] contacts;
 
-		internal static Collision StandInMake(Collider self, Collider other, GameObject otherObject, Vector3 relativeVelocity, Vector3 point, Vector3 normal)
+		internal static Collision StandInMake(Collider self, Collider other, GameObject otherObject, Vector3 relativeVelocity, Vector3 point)
 		{
 			Collision c = new Collision();
 			c.relativeVelocity = relativeVelocity;
 			c.collider = other;
 			c.rigidbody = other != null ? other.attachedRigidbody : null;
 			c.gameObject = otherObject;
-			c.transform = otherObject.transform;
 			ContactPoint p = new ContactPoint();
 			p.point = point;
-			p.normal = normal;
 			p.thisCollider = self;
 			p.otherCollider = other;
 			c.contacts = new ContactPoint[] { p };

@@ -3,6 +3,5 @@ namespace UnityEngine
 {
 	public class ConstantForce : Behaviour
 	{
-		public Vector3 force, relativeForce;
 	}
 }

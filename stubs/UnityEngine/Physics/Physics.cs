@@ -185,8 +185,8 @@ namespace UnityEngine
 			Vector3 pa = ca != null ? ca.bounds.center : a.transform.position, pb = cb != null ? cb.bounds.center : b.transform.position;
 			Vector3 dir = (pb - pa).normalized;
 			Vector3 point = (pa + pb) * 0.5f;
-			a.SendMessage("OnCollisionEnter", Collision.StandInMake(ca, cb, b, dir * speed, point, -dir), SendMessageOptions.DontRequireReceiver);
-			b.SendMessage("OnCollisionEnter", Collision.StandInMake(cb, ca, a, -dir * speed, point, dir), SendMessageOptions.DontRequireReceiver);
+			a.SendMessage("OnCollisionEnter", Collision.StandInMake(ca, cb, b, dir * speed, point), SendMessageOptions.DontRequireReceiver);
+			b.SendMessage("OnCollisionEnter", Collision.StandInMake(cb, ca, a, -dir * speed, point), SendMessageOptions.DontRequireReceiver);
 		}
 
 		// The player's report of a and b touching as triggers: OnTriggerEnter(the other's collider) to both.

@@ -37,9 +37,8 @@ namespace UnityEngine
 
 		public Vector3[] normals { get { return Copy(m_Normals); } set { m_Normals = Copy(value); } }
 		public Vector2[] uv { get { return Copy(m_UV); } set { m_UV = Copy(value); } }
-		public Vector2[] uv2 { get { return Copy(m_UV2); } set { m_UV2 = Copy(value); } }
-		// The old name of uv2.
-		public Vector2[] uv1 { get { return uv2; } set { uv2 = value; } }
+		// The second uv set (uv2 in later versions).
+		public Vector2[] uv1 { get { return Copy(m_UV2); } set { m_UV2 = Copy(value); } }
 		public Vector4[] tangents { get { return Copy(m_Tangents); } set { m_Tangents = Copy(value); } }
 		public BoneWeight[] boneWeights { get { return Copy(m_BoneWeights); } set { m_BoneWeights = Copy(value); } }
 		public Matrix4x4[] bindposes { get { return Copy(m_Bindposes); } set { m_Bindposes = Copy(value); } }
