@@ -35,11 +35,14 @@ public static partial class Scenes
 		return Runtime.MakePrefab(GamePlane());
 	}
 
-	// The plane: 200 x 200, so its 100 x 100 cells are 2 wide; child Cube holds the combined walls.
+	// The plane: a box 200 x 1 x 200 (unscaled), so its 100 x 100 cells are 2 wide; child Cube holds the combined walls.
 	static GameObject GamePlane()
 	{
-		GameObject plane = Box("Plane", null, Vector3.zero, new Vector3(200, 1, 200), typeof(GroundPlane), typeof(LevelMainUI),
+		GameObject plane = Make("Plane", null, typeof(MeshFilter), typeof(MeshRenderer), typeof(GroundPlane), typeof(LevelMainUI),
 			typeof(NetworkView), typeof(NetworkView));
+		plane.GetComponent<MeshFilter>().sharedMesh = CubeOf("Plane", new Vector3(200, 1, 200), Vector3.zero);
+		plane.renderer.material = new Material(Shader.Find("Diffuse"));
+		plane.AddComponent<BoxCollider>();
 		plane.GetComponent<GroundPlane>().speed = 60;
 		Make("Cube", plane.transform);
 		LevelMainUI ui = (LevelMainUI)Fill(plane.GetComponent<LevelMainUI>());
@@ -172,24 +175,30 @@ public static partial class Scenes
 	static Mesh BlockMesh(bool zUp)
 	{
 		int k = zUp ? 1 : 0;
-		if (blockMeshes[k])
+		if (!blockMeshes[k])
 		{
-			return blockMeshes[k];
+			blockMeshes[k] = CubeOf("Block", Vector3.one * 2, zUp ? Vector3.forward : Vector3.up);
 		}
-		Mesh m = CubeMesh();
-		Vector3[] v = m.vertices;
+		return blockMeshes[k];
+	}
+
+	// The blank cube of that size, moved by offset.
+	static Mesh CubeOf(string name, Vector3 size, Vector3 offset)
+	{
+		Mesh cube = CubeMesh();
+		Vector3[] v = cube.vertices;
 		for (int i = 0; i < v.Length; i++)
 		{
-			v[i] = v[i] * 2 + (zUp ? Vector3.forward : Vector3.up);
+			v[i] = Vector3.Scale(v[i], size) + offset;
 		}
-		blockMeshes[k] = new Mesh();
-		blockMeshes[k].name = "Block";
-		blockMeshes[k].vertices = v;
-		blockMeshes[k].uv = m.uv;
-		blockMeshes[k].triangles = m.triangles;
-		blockMeshes[k].RecalculateNormals();
-		blockMeshes[k].RecalculateBounds();
-		return blockMeshes[k];
+		Mesh m = new Mesh();
+		m.name = name;
+		m.vertices = v;
+		m.uv = cube.uv;
+		m.triangles = cube.triangles;
+		m.RecalculateNormals();
+		m.RecalculateBounds();
+		return m;
 	}
 
 	// An electric node, the i-th of n in a row on the back of the block's top, with a collider to be clicked for wiring;

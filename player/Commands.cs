@@ -108,10 +108,13 @@ public static class Commands
 		Check(GUI.StandInClick(rest, n - 1), "control " + rest);
 	}
 
+	// The game's named buttons, which come before key names (Menu is also a key).
+	static readonly string[] buttons = { "Jump", "Menu", "Score", "Talk", "lock" };
+
 	static void Key(string name)
 	{
 		KeyCode k;
-		if (Enum.TryParse(name, true, out k))
+		if (Array.IndexOf(buttons, name) < 0 && Enum.TryParse(name, true, out k))
 		{
 			Input.StandInKeyDown(k);
 		}
@@ -128,7 +131,7 @@ public static class Commands
 		{
 			Input.StandInSetMouseButton(k - KeyCode.Mouse0, held);
 		}
-		else if (Enum.TryParse(name, true, out k))
+		else if (Array.IndexOf(buttons, name) < 0 && Enum.TryParse(name, true, out k))
 		{
 			Input.StandInSetKey(k, held);
 		}

@@ -61,11 +61,12 @@ public static partial class Scenes
 		CommonPrefabsObj();
 	}
 
+	// RobotUI stays enabled here: nothing in the game enables it, and RobotMove's camera reads RobotUI.Instance().
 	static void NetGame()
 	{
 		GameObject cam = Off(Camera(typeof(NetGameUI), typeof(ScoreUI), typeof(Chat), typeof(TransferManager), typeof(NetGameMenu),
 			typeof(RobotUI), typeof(BlurEffect), typeof(MotionBlur), typeof(NetworkView)),
-			typeof(ScoreUI), typeof(NetGameMenu), typeof(RobotUI));
+			typeof(ScoreUI), typeof(NetGameMenu));
 		NetGameUI ui = cam.GetComponent<NetGameUI>();
 		ui.planePrefab = PlanePrefab();
 		GameObject birth = Make("NetBirthPoint", null, typeof(NetBirthPoint), typeof(NetworkView));

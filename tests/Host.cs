@@ -35,6 +35,8 @@ public static class Host
 			}
 		}
 		UnityEngine.Network.Disconnect();
+		UnityEngine.Input.StandInSetMousePosition(UnityEngine.Vector3.zero);
+		UnityEngine.Input.StandInSetMouseButton(0, false);
 		Runtime.Exceptions.Clear();
 		Out = new StringWriter();
 		Commands.Start(scene, Out);

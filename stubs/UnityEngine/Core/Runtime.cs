@@ -91,6 +91,7 @@ namespace UnityEngine.StandIn
 			Each(mb => Engine.Start(mb));
 			Each(mb => Callback(mb, "FixedUpdate"));
 			Engine.RunCoroutines(true);
+			Each(mb => Engine.Start(mb));
 			Guard(Physics.StandInMouseEvents);
 			Each(mb => Callback(mb, "Update"));
 			Engine.RunCoroutines(false);
