@@ -171,6 +171,8 @@ public class AttachObj : BasicObj {
 	
 	void OnGameObjectDelete()
 	{
+		if(GetComponent<Rotator>())
+			GameObject.Find("/Body").GetComponent<AnimSet>().NotifyDelJoint(GetComponent<Rotator>());
 	}
 	
 	public override void Save (BECode be)

@@ -113,7 +113,7 @@ public class BodyState : MonoBehaviour {
 		if (CrossScene.Instance().state == CrossScene.State.Game)
 			RobotMeshCombiner.Combine(gameObject);
 
-		BroadcastMessage("OnFindJointAffactMelees", SendMessageOptions.DontRequireReceiver);
+		BroadcastMessage("OnFindJointAffactMelees");
 		GetComponent<BodyMove>().enabled = true;
 
 		member.team = team;

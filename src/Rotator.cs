@@ -7,6 +7,7 @@ public class Rotator : MonoBehaviour {
 	protected Quaternion baseRot = Quaternion.identity;
 	Vector3 m_angle;
 	Quaternion m_rotation = Quaternion.identity;
+	MeleeObj[] melees = new MeleeObj[0];
 	
 	//the pose of the joint, in degrees
 	public Vector3 angle {
@@ -21,6 +22,8 @@ public class Rotator : MonoBehaviour {
 		get { return m_rotation; }
 		set {
 			m_rotation = value;
+			foreach(MeleeObj m in melees)
+				m.SetCanDamage();
 			if(joint)
 				joint.targetRotation = baseRot * value;
 		}
@@ -44,6 +47,11 @@ public class Rotator : MonoBehaviour {
 		DisFreeze();
 		SetSpring(spring);
 		rotation = m_rotation;
+	}
+	
+	//the melee parts this joint swings can damage while it turns
+	void OnFindJointAffactMelees() {
+		melees = GetComponentsInChildren<MeleeObj>();
 	}
 	
 	public void SetSpring(float s) {
