@@ -46,7 +46,8 @@ public static partial class Scenes
 		plane.GetComponent<GroundPlane>().speed = 60;
 		Make("Cube", plane.transform);
 		LevelMainUI ui = (LevelMainUI)Fill(plane.GetComponent<LevelMainUI>());
-		GameObject piece = Runtime.MakePrefab(Box("StonePiece", null, Vector3.zero, Vector3.one * 0.5f, typeof(Rigidbody), typeof(Piece)));
+		GameObject piece = Box("StonePiece", null, Vector3.zero, Vector3.one * 0.5f, typeof(Rigidbody), typeof(Piece));
+		Runtime.MakePrefab(piece);
 
 		ui.commonPrefabs = new List<GameObject>();
 		GameObject stone = NewBlock("Stone", typeof(StoneBlock), typeof(BlockUI), Lang.V.Map);
@@ -90,8 +91,8 @@ public static partial class Scenes
 		GameObject print = NewBlock("Print", typeof(PrintElectric), typeof(PrintElectricUI), Lang.V.Animations);
 		print.GetComponent<PrintElectric>().pIn = Node<NodeIn>(print, "in", 0, 1);
 		ui.electricPrefabs.Add(print);
-		// a LineRenderer is the block's renderer; its box is a child
-		GameObject lazer = Make("Lazer", null, typeof(MeshFilter), typeof(LineRenderer), typeof(BoxCollider));
+		// the laser's LineRenderer is the block's renderer; its box is a child
+		GameObject lazer = Make("Lazer", null, typeof(LineRenderer), typeof(BoxCollider));
 		lazer.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
 		lazer.GetComponent<BoxCollider>().size = Vector3.one * 2;
 		Body(lazer, "Lazer", typeof(LazerBlock), typeof(BlockUI), Lang.V.Kill);
@@ -106,7 +107,8 @@ public static partial class Scenes
 		SwitchBlock sb = sw.GetComponent<SwitchBlock>();
 		sb.pIn = Node<NodeIn>(sw, "in", 0, 2);
 		sb.pOut = Node<NodeOut>(sw, "out", 1, 2);
-		sb.button = Box("button", sw.transform, new Vector3(0, 1, 1.1f), new Vector3(0.6f, 0.6f, 0.2f), typeof(SwitchButton)).GetComponent<SwitchButton>();
+		sb.button = Box("button", sw.transform, new Vector3(0, 1, 1.1f), new Vector3(0.6f, 0.6f, 0.2f), typeof(SwitchButton))
+			.GetComponent<SwitchButton>();
 		ui.activePrefabs.Add(sw);
 		GameObject button = NewBlock("Button", typeof(ButtonBlock), typeof(BlockUI), Lang.V.Foot_Foward);
 		button.GetComponent<ButtonBlock>().pOut = Node<NodeOut>(button, "out", 0, 1);
@@ -129,15 +131,15 @@ public static partial class Scenes
 		ui.activePrefabs.Add(Generator("EnergyGenerator", typeof(EnergyPickup), Lang.V.Foot_RushBack));
 		GameObject trap = NewBlock("Trap", typeof(TrapBlock), typeof(BlockUI), Lang.V.Death);
 		trap.GetComponent<BoxCollider>().isTrigger = true;
-		GameObject blade = Visual("Blade", trap.transform, new Vector3(0, 0.2f, 0), new Vector3(1.8f, 0.1f, 0.2f), typeof(Blade), typeof(Animation), typeof(AudioSource));
+		GameObject blade = Visual("Blade", trap.transform, new Vector3(0, 0.2f, 0), new Vector3(1.8f, 0.1f, 0.2f),
+			typeof(Blade), typeof(Animation), typeof(AudioSource));
 		AnimationClip strike = new AnimationClip();
 		strike.length = 0.5f;
 		blade.animation.AddClip(strike, "strike");
 		blade.animation.clip = strike;
 		trap.GetComponent<TrapBlock>().blade = blade.GetComponent<Blade>();
 		ui.activePrefabs.Add(trap);
-		GameObject blue = NewBlock("BlueBirth", typeof(BirthBlock), typeof(BlockUI), Lang.V.Foot_RushLeft);
-		ui.activePrefabs.Add(blue);
+		ui.activePrefabs.Add(NewBlock("BlueBirth", typeof(BirthBlock), typeof(BlockUI), Lang.V.Foot_RushLeft));
 		GameObject red = NewBlock("RedBirth", typeof(BirthBlock), typeof(BlockUI), Lang.V.Foot_RushRight);
 		red.GetComponent<BirthBlock>().team = Team.Red;
 		ui.activePrefabs.Add(red);
@@ -182,19 +184,22 @@ public static partial class Scenes
 		return blockMeshes[k];
 	}
 
-	// The blank cube of that size, moved by offset.
+	// The blank cube of that size, moved by offset, with tangents as an imported mesh has (BlockMeshCombiner reads them).
 	static Mesh CubeOf(string name, Vector3 size, Vector3 offset)
 	{
 		Mesh cube = CubeMesh();
 		Vector3[] v = cube.vertices;
+		Vector4[] tangents = new Vector4[v.Length];
 		for (int i = 0; i < v.Length; i++)
 		{
 			v[i] = Vector3.Scale(v[i], size) + offset;
+			tangents[i] = new Vector4(1, 0, 0, 1);
 		}
 		Mesh m = new Mesh();
 		m.name = name;
 		m.vertices = v;
 		m.uv = cube.uv;
+		m.tangents = tangents;
 		m.triangles = cube.triangles;
 		m.RecalculateNormals();
 		m.RecalculateBounds();
@@ -241,7 +246,8 @@ public static partial class Scenes
 		for (int i = 0; i < n; i++)
 		{
 			Vector3 pos = new Vector3(n > 1 ? -0.75f + 0.3f * i : 0, 1, 1.1f);
-			buttons[i] = Box("button" + i, block.transform, pos, new Vector3(0.25f, 0.25f, 0.2f), typeof(PressButton)).GetComponent<PressButton>();
+			buttons[i] = Box("button" + i, block.transform, pos, new Vector3(0.25f, 0.25f, 0.2f), typeof(PressButton))
+				.GetComponent<PressButton>();
 			buttons[i].index = i;
 		}
 		return buttons;

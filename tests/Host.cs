@@ -24,11 +24,12 @@ public static class Host
 	public static void Restart(string scene)
 	{
 		Directory.SetCurrentDirectory(Folder);
+		Runtime.RunFolder = Folder;
 		foreach (Type t in typeof(CrossScene).Assembly.GetTypes())
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			{
-				if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly)
+				if (f.FieldType == t && !typeof(UnityEngine.Object).IsAssignableFrom(t) && !f.IsLiteral && !f.IsInitOnly)
 				{
 					f.SetValue(null, null);
 				}

@@ -50,4 +50,35 @@ public class RobotEditorTests
 		ui.points = -1;
 		Assert.Contains("Box \"Not enough points\"", Host.Do("click Save", "gui"));
 	}
+
+	[Fact]
+	public void AnimationFramesHoldPosesAndPlayTurnsTheJoints()
+	{
+		Host.Start("ManEditor");
+		GameObject sword = Attach("Sword", "/Body/Shoulder");
+		Host.Do("click Add joint", "click Edit animations", "frames 30", "click Add animation", "click TimeAnim",
+			"click Change name", "type swing", "click OK", "mouse 500 108", "press", "up");
+		TimeAnim anim = GameObject.Find("/Body").GetComponent<AnimSet>().timeAnims[0];
+		Assert.Equal("swing", anim.name);
+		Assert.Equal(2, anim.frames.Count);
+		Host.Do("mouse /Body/Sword", "press", "up", "mouse /RotateBall", "press", "mouse 600 500", "up",
+			"click Stay", "click Forward", "click Mouse0", "key G", "click Super");
+		Rotator joint = sword.GetComponent<Rotator>();
+		int j = anim.allJoints.IndexOf(joint);
+		Assert.NotEqual(anim.frames[0].allJoints[j].angle, anim.frames[1].allJoints[j].angle);
+		Assert.Equal(FootState.Foward, anim.frames[1].footState);
+		Assert.Equal(KeyCode.G, anim.keyCode);
+		Assert.True(anim.boolSuper);
+
+		Quaternion before = joint.rotation;
+		Rigidbody shoulder = GameObject.Find("/Body/Shoulder").rigidbody;
+		Host.Do("click Play animation", "frames 40");
+		Assert.NotEqual(before, joint.rotation);
+		Assert.NotEqual(Vector3.zero, shoulder.velocity);
+
+		Host.Do("click Delete");
+		Assert.Single(anim.frames);
+		Host.Do("click Delete 2");
+		Assert.Empty(GameObject.Find("/Body").GetComponent<AnimSet>().timeAnims);
+	}
 }

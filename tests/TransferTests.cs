@@ -9,7 +9,7 @@ public class TransferTests
 	{
 		Host.Start("MeshImporter");
 		Network.InitializeServer(4, 25000, false);
-		TransferManager tm = new GameObject("Main Camera", typeof(NetworkView), typeof(TransferManager), typeof(Chat)).GetComponent<TransferManager>();
+		TransferManager tm = new GameObject("Transfer", typeof(NetworkView), typeof(TransferManager), typeof(Chat)).GetComponent<TransferManager>();
 		byte[] robot = new byte[6000];
 		new System.Random(7).NextBytes(robot);
 		File.WriteAllBytes("robots/other.be", robot);
