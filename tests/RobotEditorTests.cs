@@ -81,4 +81,50 @@ public class RobotEditorTests
 		Host.Do("click Delete 2");
 		Assert.Empty(GameObject.Find("/Body").GetComponent<AnimSet>().timeAnims);
 	}
+
+	// A sword on a joint holding a cannon fired by F, with one animation.
+	static void BuildRobot()
+	{
+		Attach("Sword", "/Body/Shoulder");
+		Host.Do("click Add joint");
+		Attach("Cannon", "/Body/Sword");
+		Host.Do("click Mouse1", "key F", "click Edit animations", "frames 30", "click Add animation", "click Edit parts", "frames 30");
+	}
+
+	[Fact]
+	public void SavedRobotLoadsBackTheSame()
+	{
+		Host.Start("ManEditor");
+		BuildRobot();
+		Host.Do("click Save", "type bot", "click OK");
+		string[] files = System.IO.Directory.GetFiles("robots");
+		Assert.Single(files);
+		Assert.Contains(".be5", files[0]);
+
+		Host.Restart("ManEditor");
+		Host.Do("click Load", "click bot", "click OK");
+		GameObject sword = GameObject.Find("/Body/Sword");
+		Assert.NotNull(sword.GetComponent<Rotator>());
+		Assert.Equal(KeyCode.F, GameObject.Find("/Body/Sword/Cannon").GetComponent<Weapon>().keyCode);
+		Assert.Single(GameObject.Find("/Body").GetComponent<AnimSet>().timeAnims);
+		Assert.Equal(GameObject.Find("/Body/Shoulder").transform, sword.GetComponent<AttachObj>().parent);
+	}
+
+	[Fact]
+	public void TestStateDrivesTheRobotUntilItLeavesThePlatform()
+	{
+		Host.Start("ManEditor");
+		BuildRobot();
+		Host.Do("click Test your design", "frames 30");
+		Rigidbody shoulder = GameObject.Find("/Body/Shoulder").rigidbody;
+		Assert.Contains("RobotUI", Host.Do("show /Main Camera").Replace("RobotUI (disabled)", string.Empty));
+		Host.Do("axis Vertical 1", "frames 5", "axis Vertical 0");
+		Assert.NotEqual(Vector3.zero, shoulder.velocity);
+		Host.Do("key F");
+		Assert.NotNull(GameObject.Find("CannonBall(Clone)"));
+		Host.Do("trigger /Body/Shoulder /PlatformTrigger");
+		Assert.True(GameObject.Find("/Main Camera").GetComponent<MainUI>().enabled);
+		Host.Do("key Menu");
+		Assert.Contains("scene RobotType", Host.Do("click OK"));
+	}
 }
