@@ -63,7 +63,7 @@ public class HallUI : MonoBehaviour
         }
         GUI.EndScrollView();
 
-        if (GUI.Button(rects[5], "Refresh"))
+        if (GUI.Button(rects[5], Lang.S(Lang.V.Refresh)))
         {
             Refresh();
         }

@@ -25,7 +25,7 @@ public class Lang
 		Save, Score, SetMouseDragParam, Suicide, SuicideDesc, Super, SuperDesc, Test_your_design, Turn, UpDirectory,
 		Uploadfile, You_need_this_to_buy_body_parts, button_to_Play_this_anim_in_game, kills, leaves_room, level_editor,
 		level_editor_Desc, multi_game, multigame_Desc, noname, robot_editor, robot_editor_Desc, single_game,
-		single_game_Desc, you_should_delete_some_weapons
+		single_game_Desc, you_should_delete_some_weapons, Refresh
 	}
 
 	static Dictionary<V, string[]> texts = new Dictionary<V, string[]>
@@ -128,7 +128,8 @@ public class Lang
 		{ V.robot_editor_Desc, new string[] { "Build your robot from parts\nand give it animations", "用部件组装机器人\n并为它编辑动画" } },
 		{ V.single_game, new string[] { "Single game", "单人游戏" } },
 		{ V.single_game_Desc, new string[] { "Fight AI robots\non a level of your choice", "在选择的关卡中\n与电脑机器人战斗" } },
-		{ V.you_should_delete_some_weapons, new string[] { "You should delete some weapons.", "你需要删除一些武器。" } }
+		{ V.you_should_delete_some_weapons, new string[] { "You should delete some weapons.", "你需要删除一些武器。" } },
+		{ V.Refresh, new string[] { "Refresh", "刷新" } }
 	};
 
 	static Lang instance;
