@@ -206,21 +206,6 @@ public static partial class Scenes
 		return Runtime.MakePrefab(rack);
 	}
 
-	// A blank mesh with no collider (overlays, gizmos that are only seen).
-	static GameObject Visual(string name, Transform parent, Vector3 pos, Vector3 scale, params Type[] comps)
-	{
-		GameObject go = Make(name, parent);
-		go.transform.position = pos;
-		go.transform.localScale = scale;
-		go.AddComponent<MeshFilter>().sharedMesh = CubeMesh();
-		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
-		foreach (Type t in comps)
-		{
-			go.AddComponent(t);
-		}
-		return go;
-	}
-
 	static void CommonPrefabsObj()
 	{
 		CommonPrefabs cp = Make("CommonPrefabs", null, typeof(CommonPrefabs)).GetComponent<CommonPrefabs>();

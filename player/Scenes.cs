@@ -50,12 +50,23 @@ public static partial class Scenes
 	// A blank cube: mesh, renderer and box collider.
 	public static GameObject Box(string name, Transform parent, Vector3 localPos, Vector3 scale, params Type[] comps)
 	{
+		GameObject go = Visual(name, parent, localPos, scale);
+		go.AddComponent<BoxCollider>();
+		foreach (Type t in comps)
+		{
+			go.AddComponent(t);
+		}
+		return go;
+	}
+
+	// A blank mesh with no collider (overlays, gizmos that are only seen).
+	public static GameObject Visual(string name, Transform parent, Vector3 localPos, Vector3 scale, params Type[] comps)
+	{
 		GameObject go = Make(name, parent);
 		go.transform.localPosition = localPos;
 		go.transform.localScale = scale;
 		go.AddComponent<MeshFilter>().sharedMesh = CubeMesh();
 		go.AddComponent<MeshRenderer>().material = new Material(Shader.Find("Diffuse"));
-		go.AddComponent<BoxCollider>();
 		foreach (Type t in comps)
 		{
 			go.AddComponent(t);
@@ -150,11 +161,6 @@ public static partial class Scenes
 			}
 		}
 		return c;
-	}
-
-	public static T Get<T>(GameObject go) where T : Component
-	{
-		return go.GetComponent<T>();
 	}
 
 	static void Icons()
