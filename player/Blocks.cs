@@ -50,25 +50,25 @@ public static partial class Scenes
 		Runtime.MakePrefab(piece);
 
 		ui.commonPrefabs = new List<GameObject>();
-		GameObject stone = NewBlock("Stone", typeof(StoneBlock), typeof(BlockUI), Lang.V.Map);
+		GameObject stone = NewBlock("Stone", typeof(StoneBlock), typeof(BlockUI), Lang.V.Block_Stone);
 		stone.GetComponent<StoneBlock>().piecePrefab = piece;
 		ui.commonPrefabs.Add(stone);
-		ui.commonPrefabs.Add(NewBlock("Wall", typeof(Block), typeof(BlockUI), Lang.V.Close));
-		ui.commonPrefabs.Add(LightParts(NewBlock("Light", typeof(LightBlock), typeof(LightBlockUI), Lang.V.Change), piece));
-		GameObject search = NewBlock("SearchLight", typeof(SearchLightBlock), typeof(SearchLightUI), Lang.V.Ping);
+		ui.commonPrefabs.Add(NewBlock("Wall", typeof(Block), typeof(BlockUI), Lang.V.Block_Wall));
+		ui.commonPrefabs.Add(LightParts(NewBlock("Light", typeof(LightBlock), typeof(LightBlockUI), Lang.V.Block_Light), piece));
+		GameObject search = NewBlock("SearchLight", typeof(SearchLightBlock), typeof(SearchLightUI), Lang.V.Block_SearchLight);
 		search.GetComponent<MeshFilter>().sharedMesh = BlockMesh(true);
 		search.GetComponent<BoxCollider>().center = new Vector3(0, 0, 1);
 		search.transform.rotation = Quaternion.Euler(-90, 0, 0);
 		ui.commonPrefabs.Add(LightParts(search, null));
-		GameObject color = NewBlock("Color", typeof(ColorBlock), typeof(ColorBlockUI), Lang.V.Name);
+		GameObject color = NewBlock("Color", typeof(ColorBlock), typeof(ColorBlockUI), Lang.V.Block_Color);
 		color.renderer.sharedMaterial.mainTexture = color.GetComponent<ColorBlockUI>().tex;
 		ui.commonPrefabs.Add(color);
 
 		ui.electricPrefabs = new List<GameObject>();
-		GameObject power = NewBlock("Power", typeof(PowerElectric), typeof(PowerElectricUI), Lang.V.Super);
+		GameObject power = NewBlock("Power", typeof(PowerElectric), typeof(PowerElectricUI), Lang.V.Block_Power);
 		power.GetComponent<PowerElectric>().node = Node<NodeOut>(power, "node", 0, 1);
 		ui.electricPrefabs.Add(power);
-		GameObject add = NewBlock("Add", typeof(AddElectric), typeof(AddElectricUI), Lang.V.Players);
+		GameObject add = NewBlock("Add", typeof(AddElectric), typeof(AddElectricUI), Lang.V.Block_Add);
 		AddElectric ae = add.GetComponent<AddElectric>();
 		for (int i = 0; i < 4; i++)
 		{
@@ -76,26 +76,26 @@ public static partial class Scenes
 		}
 		ae.pOut = Node<NodeOut>(add, "out", 4, 5);
 		ui.electricPrefabs.Add(add);
-		GameObject gravity = NewBlock("Gravity", typeof(GravityElectric), typeof(GravityElectricUI), Lang.V.Menu);
+		GameObject gravity = NewBlock("Gravity", typeof(GravityElectric), typeof(GravityElectricUI), Lang.V.Block_Gravity);
 		GravityElectric ge = gravity.GetComponent<GravityElectric>();
 		ge.nodeIn = Node<NodeIn>(gravity, "in", 0, 1);
 		ge.nodeIn.defaultI = 1;
 		ui.electricPrefabs.Add(gravity);
-		GameObject threshold = NewBlock("Threshold", typeof(ThresholdElectric), typeof(ThresholdElectricUI), Lang.V.Score);
+		GameObject threshold = NewBlock("Threshold", typeof(ThresholdElectric), typeof(ThresholdElectricUI), Lang.V.Block_Threshold);
 		threshold.GetComponent<ThresholdElectric>().pIn = Node<NodeIn>(threshold, "in", 0, 2);
 		threshold.GetComponent<ThresholdElectric>().pOut = Node<NodeOut>(threshold, "out", 1, 2);
 		ui.electricPrefabs.Add(threshold);
-		GameObject timer = NewBlock("Timer", typeof(TimeElectric), typeof(TimeElectricUI), Lang.V.Next);
+		GameObject timer = NewBlock("Timer", typeof(TimeElectric), typeof(TimeElectricUI), Lang.V.Block_Timer);
 		timer.GetComponent<TimeElectric>().pOut = Node<NodeOut>(timer, "out", 0, 1);
 		ui.electricPrefabs.Add(timer);
-		GameObject print = NewBlock("Print", typeof(PrintElectric), typeof(PrintElectricUI), Lang.V.Animations);
+		GameObject print = NewBlock("Print", typeof(PrintElectric), typeof(PrintElectricUI), Lang.V.Block_Print);
 		print.GetComponent<PrintElectric>().pIn = Node<NodeIn>(print, "in", 0, 1);
 		ui.electricPrefabs.Add(print);
 		// the laser's LineRenderer is the block's renderer; its box is a child
 		GameObject lazer = Make("Lazer", null, typeof(LineRenderer), typeof(BoxCollider));
 		lazer.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
 		lazer.GetComponent<BoxCollider>().size = Vector3.one * 2;
-		Body(lazer, "Lazer", typeof(LazerBlock), typeof(BlockUI), Lang.V.Kill);
+		Body(lazer, "Lazer", typeof(LazerBlock), typeof(BlockUI), Lang.V.Block_Lazer);
 		lazer.GetComponent<LineRenderer>().enabled = false;
 		Visual("body", lazer.transform, new Vector3(0, 1, 0), Vector3.one * 2);
 		lazer.GetComponent<LazerBlock>().pIn = Node<NodeIn>(lazer, "in", 0, 2);
@@ -103,18 +103,18 @@ public static partial class Scenes
 		ui.electricPrefabs.Add(lazer);
 
 		ui.activePrefabs = new List<GameObject>();
-		GameObject sw = NewBlock("Switch", typeof(SwitchBlock), typeof(SwitchBlockUI), Lang.V.Foot_Stay);
+		GameObject sw = NewBlock("Switch", typeof(SwitchBlock), typeof(SwitchBlockUI), Lang.V.Block_Switch);
 		SwitchBlock sb = sw.GetComponent<SwitchBlock>();
 		sb.pIn = Node<NodeIn>(sw, "in", 0, 2);
 		sb.pOut = Node<NodeOut>(sw, "out", 1, 2);
 		sb.button = Box("button", sw.transform, new Vector3(0, 1, 1.1f), new Vector3(0.6f, 0.6f, 0.2f), typeof(SwitchButton))
 			.GetComponent<SwitchButton>();
 		ui.activePrefabs.Add(sw);
-		GameObject button = NewBlock("Button", typeof(ButtonBlock), typeof(BlockUI), Lang.V.Foot_Foward);
+		GameObject button = NewBlock("Button", typeof(ButtonBlock), typeof(BlockUI), Lang.V.Block_Button);
 		button.GetComponent<ButtonBlock>().pOut = Node<NodeOut>(button, "out", 0, 1);
 		button.GetComponent<ButtonBlock>().buttons = Buttons(button, 1);
 		ui.activePrefabs.Add(button);
-		GameObject joy = NewBlock("JoyStick", typeof(JoyStick), typeof(BlockUI), Lang.V.Foot_Left);
+		GameObject joy = NewBlock("JoyStick", typeof(JoyStick), typeof(BlockUI), Lang.V.Block_JoyStick);
 		JoyStick js = joy.GetComponent<JoyStick>();
 		js.verticalNode = Node<NodeOut>(joy, "vertical", 0, 4);
 		js.horizontalNode = Node<NodeOut>(joy, "horizontal", 1, 4);
@@ -122,14 +122,14 @@ public static partial class Scenes
 		js.bNode = Node<NodeOut>(joy, "b", 3, 4);
 		js.buttons = Buttons(joy, 6);
 		ui.activePrefabs.Add(joy);
-		GameObject radar = NewBlock("Radar", typeof(TriggerBlock), typeof(RadarBlockUI), Lang.V.Foot_Right);
+		GameObject radar = NewBlock("Radar", typeof(TriggerBlock), typeof(RadarBlockUI), Lang.V.Block_Radar);
 		radar.GetComponent<BoxCollider>().isTrigger = true;
 		radar.GetComponent<TriggerBlock>().pOut = Node<NodeOut>(radar, "out", 0, 1);
 		Visual("Sphere", radar.transform, new Vector3(0, 1, 0), Vector3.one * 3).renderer.enabled = false;
 		ui.activePrefabs.Add(radar);
-		ui.activePrefabs.Add(Generator("HealthGenerator", typeof(HealthPickup), Lang.V.Foot_Rush));
-		ui.activePrefabs.Add(Generator("EnergyGenerator", typeof(EnergyPickup), Lang.V.Foot_RushBack));
-		GameObject trap = NewBlock("Trap", typeof(TrapBlock), typeof(BlockUI), Lang.V.Death);
+		ui.activePrefabs.Add(Generator("HealthGenerator", typeof(HealthPickup), Lang.V.Block_HealthGenerator));
+		ui.activePrefabs.Add(Generator("EnergyGenerator", typeof(EnergyPickup), Lang.V.Block_EnergyGenerator));
+		GameObject trap = NewBlock("Trap", typeof(TrapBlock), typeof(BlockUI), Lang.V.Block_Trap);
 		trap.GetComponent<BoxCollider>().isTrigger = true;
 		GameObject blade = Visual("Blade", trap.transform, new Vector3(0, 0.2f, 0), new Vector3(1.8f, 0.1f, 0.2f),
 			typeof(Blade), typeof(Animation), typeof(AudioSource));
@@ -139,11 +139,11 @@ public static partial class Scenes
 		blade.animation.clip = strike;
 		trap.GetComponent<TrapBlock>().blade = blade.GetComponent<Blade>();
 		ui.activePrefabs.Add(trap);
-		ui.activePrefabs.Add(NewBlock("BlueBirth", typeof(BirthBlock), typeof(BlockUI), Lang.V.Foot_RushLeft));
-		GameObject red = NewBlock("RedBirth", typeof(BirthBlock), typeof(BlockUI), Lang.V.Foot_RushRight);
+		ui.activePrefabs.Add(NewBlock("BlueBirth", typeof(BirthBlock), typeof(BlockUI), Lang.V.Block_BlueBirth));
+		GameObject red = NewBlock("RedBirth", typeof(BirthBlock), typeof(BlockUI), Lang.V.Block_RedBirth);
 		red.GetComponent<BirthBlock>().team = Team.Red;
 		ui.activePrefabs.Add(red);
-		ui.activePrefabs.Add(NewBlock("AIRobot", typeof(AIRobotBlock), typeof(AIRobotBlockUI), Lang.V.Foot_Jump));
+		ui.activePrefabs.Add(NewBlock("AIRobot", typeof(AIRobotBlock), typeof(AIRobotBlockUI), Lang.V.Block_AIRobot));
 
 		foreach (List<GameObject> list in new List<GameObject>[] { ui.commonPrefabs, ui.electricPrefabs, ui.activePrefabs })
 		{

@@ -25,7 +25,10 @@ public class Lang
 		Save, Score, SetMouseDragParam, Suicide, SuicideDesc, Super, SuperDesc, Test_your_design, Turn, UpDirectory,
 		Uploadfile, You_need_this_to_buy_body_parts, button_to_Play_this_anim_in_game, kills, leaves_room, level_editor,
 		level_editor_Desc, multi_game, multigame_Desc, noname, robot_editor, robot_editor_Desc, single_game,
-		single_game_Desc, you_should_delete_some_weapons, Refresh
+		single_game_Desc, you_should_delete_some_weapons, Refresh,
+		Block_Stone, Block_Wall, Block_Light, Block_SearchLight, Block_Color, Block_Power, Block_Add, Block_Gravity,
+		Block_Threshold, Block_Timer, Block_Print, Block_Lazer, Block_Switch, Block_Button, Block_JoyStick, Block_Radar,
+		Block_HealthGenerator, Block_EnergyGenerator, Block_Trap, Block_BlueBirth, Block_RedBirth, Block_AIRobot
 	}
 
 	static Dictionary<V, string[]> texts = new Dictionary<V, string[]>
@@ -129,7 +132,29 @@ public class Lang
 		{ V.single_game, new string[] { "Single game", "单人游戏" } },
 		{ V.single_game_Desc, new string[] { "Fight AI robots\non a level of your choice", "在选择的关卡中\n与电脑机器人战斗" } },
 		{ V.you_should_delete_some_weapons, new string[] { "You should delete some weapons.", "你需要删除一些武器。" } },
-		{ V.Refresh, new string[] { "Refresh", "刷新" } }
+		{ V.Refresh, new string[] { "Refresh", "刷新" } },
+		{ V.Block_Stone, new string[] { "Stone block: breaks into pieces", "石块：被打碎成碎片" } },
+		{ V.Block_Wall, new string[] { "Wall", "墙" } },
+		{ V.Block_Light, new string[] { "Light: its colour comes from three inputs", "灯：颜色由三个输入决定" } },
+		{ V.Block_SearchLight, new string[] { "Search light: turns by yaw and pitch", "探照灯：可调水平和俯仰角" } },
+		{ V.Block_Color, new string[] { "Colour block: pick its colour", "彩色方块：选择颜色" } },
+		{ V.Block_Power, new string[] { "Power: outputs its level", "电源：输出设定的电平" } },
+		{ V.Block_Add, new string[] { "Adder: sum of four inputs times their rates", "加法器：四个输入乘以比率之和" } },
+		{ V.Block_Gravity, new string[] { "Gravity: its input sets the gravity", "重力：输入决定重力" } },
+		{ V.Block_Threshold, new string[] { "Threshold: on while the input passes it", "阈值：输入超过时输出" } },
+		{ V.Block_Timer, new string[] { "Timer: turns on and off in turn", "定时器：交替开关" } },
+		{ V.Block_Print, new string[] { "Text: shown while powered", "文字：通电时显示" } },
+		{ V.Block_Lazer, new string[] { "Laser", "激光" } },
+		{ V.Block_Switch, new string[] { "Switch", "开关" } },
+		{ V.Block_Button, new string[] { "Button", "按钮" } },
+		{ V.Block_JoyStick, new string[] { "Joystick", "摇杆" } },
+		{ V.Block_Radar, new string[] { "Radar: counts the robots inside", "雷达：计算范围内的机器人" } },
+		{ V.Block_HealthGenerator, new string[] { "Health generator", "生命补给" } },
+		{ V.Block_EnergyGenerator, new string[] { "Energy generator", "能量补给" } },
+		{ V.Block_Trap, new string[] { "Trap", "陷阱" } },
+		{ V.Block_BlueBirth, new string[] { "Blue birth point", "蓝方出生点" } },
+		{ V.Block_RedBirth, new string[] { "Red birth point", "红方出生点" } },
+		{ V.Block_AIRobot, new string[] { "AI robots", "电脑机器人" } }
 	};
 
 	static Lang instance;

@@ -11,8 +11,8 @@ public class GameTests
 		RobotEditorTests.Attach("Sword", "/Body/Shoulder");
 		RobotEditorTests.Attach("Cannon", "/Body/Shoulder/Sword");
 		Host.Do("click Mouse1", "key F", "click Save", "type bot", "click OK", "click Save", "type axe", "click OK");
-		Host.Do("scene NetLevelEditor", "click " + Lang.S(Lang.V.Foot_RushLeft), "mouse 512 384", "press", "up",
-			"click " + Lang.S(Lang.V.Foot_Jump), "mouse 560 384", "press", "up", "click Save", "type lvl", "click OK", "scene mainmenu",
+		Host.Do("scene NetLevelEditor", "click " + Lang.S(Lang.V.Block_BlueBirth), "mouse 512 384", "press", "up",
+			"click " + Lang.S(Lang.V.Block_AIRobot), "mouse 560 384", "press", "up", "click Save", "type lvl", "click OK", "scene mainmenu",
 			"click Change name", "type Robo", "click OK");
 	}
 

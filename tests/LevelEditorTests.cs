@@ -11,8 +11,8 @@ public class LevelEditorTests
 
 	static void Wired()
 	{
-		Plant("普通", "Change", "512", "384");
-		Plant("电路", "Super", "560", "384");
+		Plant("普通", Lang.S(Lang.V.Block_Light), "512", "384");
+		Plant("电路", Lang.S(Lang.V.Block_Power), "560", "384");
 		Host.Do("mouse /Plane/Power/node", "press", "up", "mouse /Plane/Light/R", "press", "up");
 	}
 
@@ -21,10 +21,10 @@ public class LevelEditorTests
 	{
 		Host.Start("NetLevelEditor");
 		GroundPlane plane = GameObject.Find("/Plane").GetComponent<GroundPlane>();
-		Plant("普通", "Change", "512", "384");
+		Plant("普通", Lang.S(Lang.V.Block_Light), "512", "384");
 		Block light = GameObject.Find("/Plane/Light").GetComponent<Block>();
 		Assert.Same(light, plane.buildings[light.posX, 0, light.posZ]);
-		Plant("普通", "Change", "512", "384");
+		Plant("普通", Lang.S(Lang.V.Block_Light), "512", "384");
 		Host.Do("press 1", "up 1");
 		Assert.Single(Object.FindObjectsOfType(typeof(LightBlock)));
 		Host.Do("mouse /Plane/Light", "press", "up");
@@ -53,7 +53,7 @@ public class LevelEditorTests
 
 		Host.Restart("LevelEditor");
 		Assert.DoesNotContain("\"Save\"", Host.Gui());
-		Plant("互动", "Rush right", "512", "384");
+		Plant("互动", Lang.S(Lang.V.Block_RedBirth), "512", "384");
 		Host.Do("click Save", "type red", "click OK");
 		Assert.True(System.IO.File.Exists("levels/red.besharp"));
 	}
