@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; internal set; }
 		public static string dataPath { get { return Runtime.RunFolder + "/Data"; } }
-		public static bool isPlaying { get { return true; } }
 
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 

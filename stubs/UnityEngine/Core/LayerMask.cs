@@ -14,6 +14,5 @@ namespace UnityEngine
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 
 		public static int NameToLayer(string layerName) { return Array.IndexOf(Runtime.Layers, layerName); }
-		public static string LayerToName(int layer) { return Runtime.Layers[layer] ?? string.Empty; }
 	}
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, isOn;
 
-		public bool useGUILayout = true;
-
 		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
@@ -21,16 +19,6 @@ namespace UnityEngine
 			object[] args = value == null ? new object[0] : new object[] { value };
 			IEnumerator routine = Engine.Method(GetType(), methodName, args.Length).Invoke(this, args) as IEnumerator;
 			return Engine.StartCoroutine(this, routine, methodName);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			Engine.coroutines.FindAll(c => c.owner == this && c.method == methodName).ForEach(c => c.done = true);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.coroutines.FindAll(c => c.owner == this).ForEach(c => c.done = true);
 		}
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }

@@ -30,12 +30,12 @@ namespace UnityEngine.StandIn
 
 		public static IEnumerable<GameObject> SceneObjects { get { return Engine.scene.FindAll(g => !g.dying); } }
 
-		// Destroys the scene (except DontDestroyOnLoad objects), has the player build the named one, then wakes it.
+		// Destroys the scene, has the player build the named one, then wakes it.
 		public static void LoadScene(string name)
 		{
 			foreach (GameObject go in Engine.scene.ToArray())
 			{
-				if ((object)go.transform.m_parent == null && !go.keep)
+				if ((object)go.transform.m_parent == null)
 				{
 					Engine.DestroyNow(go);
 				}
@@ -69,14 +69,6 @@ namespace UnityEngine.StandIn
 		}
 
 		public static void Defer(Action a) { Engine.deferred.Add(a); }
-
-		public static void Frames(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				Frame();
-			}
-		}
 
 		public static void Frame()
 		{

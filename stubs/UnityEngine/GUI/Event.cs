@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		// In the coordinates of the GUI.matrix, window, group or scroll view the code is in, as the engine gives it.
 		public Vector2 mousePosition { get { return GUI.ToLocal(screen); } set { screen = GUI.ToScreen(value); } }
-		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseMove || type == EventType.MouseDrag; } }
 
 		public void Use()
 		{

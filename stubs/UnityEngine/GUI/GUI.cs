@@ -196,13 +196,9 @@ namespace UnityEngine
 		}
 
 		public static void Label(Rect position, string text) { Label(position, new GUIContent(text)); }
-		public static void Label(Rect position, string text, GUIStyle style) { Label(position, new GUIContent(text)); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { Label(position, content); }
 		public static void Label(Rect position, GUIContent content) { Do("Label", position, content.text, content.tooltip, 0); }
 
 		public static void Box(Rect position, string text) { Box(position, new GUIContent(text)); }
-		public static void Box(Rect position, string text, GUIStyle style) { Box(position, new GUIContent(text)); }
-		public static void Box(Rect position, GUIContent content, GUIStyle style) { Box(position, content); }
 		public static void Box(Rect position, GUIContent content) { Do("Box", position, content.text, content.tooltip, 0); }
 
 		public static void DrawTexture(Rect position, Texture image) { Do("Texture", position, image != null ? image.name : string.Empty, string.Empty, 0); }
@@ -263,9 +259,6 @@ namespace UnityEngine
 		public static void DragWindow() { }
 		public static void DragWindow(Rect position) { }
 
-		public static void BeginGroup(Rect position) { Push(position.x, position.y, false, 0, null); }
-		public static void EndGroup() { Pop(); }
-
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
 			Push(position.x - scrollPosition.x - viewRect.x, position.y - scrollPosition.y - viewRect.y, false, 0, null);
@@ -275,6 +268,5 @@ namespace UnityEngine
 
 		public static void SetNextControlName(string name) { s_nextName = name; }
 		public static void FocusControl(string name) { s_focusName = name; }
-		public static string GetNameOfFocusedControl() { string n; return s_names.TryGetValue(keyboard, out n) ? n : string.Empty; }
 	}
 }

@@ -7,6 +7,5 @@ namespace UnityEngine
 		public static int height { get { return 768; } }
 		public static bool lockCursor { get; set; }
 		public static bool showCursor { get; set; } = true;
-		public static bool fullScreen { get; set; }
 	}
 }

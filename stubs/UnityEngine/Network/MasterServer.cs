@@ -10,9 +10,6 @@ namespace UnityEngine
 		static HostData[] received = new HostData[0];
 		static int lastGuid;
 
-		public static string ipAddress = "127.0.0.1";
-		public static int port = 23466;
-		public static int updateRate = 60;
 		public static bool dedicatedServer;
 
 		public static void RegisterHost(string gameTypeName, string gameName) { RegisterHost(gameTypeName, gameName, ""); }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static NetworkPlayer[] connections { get { return new NetworkPlayer[0]; } }
 		public static int maxConnections { get; set; }
 		public static string incomingPassword = "";
-		public static bool isMessageQueueRunning = true;
 		public static double time { get { return Time.time; } }
 
 		public static NetworkConnectionError InitializeServer(int connections, int listenPort, bool useNat)
@@ -32,11 +31,6 @@ namespace UnityEngine
 			return NetworkConnectionError.NoError;
 		}
 
-		public static NetworkConnectionError Connect(string IP, int remotePort) { return Connect(new string[] { IP }, remotePort); }
-		public static NetworkConnectionError Connect(string IP, int remotePort, string password) { return Connect(new string[] { IP }, remotePort); }
-		public static NetworkConnectionError Connect(string[] IPs, int remotePort, string password) { return Connect(IPs, remotePort); }
-		public static NetworkConnectionError Connect(HostData hostData) { return Connect(hostData.ip, hostData.port); }
-		public static NetworkConnectionError Connect(HostData hostData, string password) { return Connect(hostData.ip, hostData.port); }
 
 		public static NetworkConnectionError Connect(string[] IPs, int remotePort)
 		{
@@ -49,8 +43,7 @@ namespace UnityEngine
 			return NetworkConnectionError.NoError;
 		}
 
-		public static void Disconnect() { Disconnect(200); }
-		public static void Disconnect(int timeout)
+		public static void Disconnect()
 		{
 			bool wasConnected = isServer || isClient;
 			m_PeerType = NetworkPeerType.Disconnected;
@@ -75,8 +68,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static NetworkViewID AllocateViewID() { return NetworkViewID.Next(true); }
-
 		public static void Destroy(GameObject go) { if (go != null) Object.Destroy(go); }
 		public static void Destroy(NetworkViewID viewID)
 		{
@@ -92,14 +83,10 @@ namespace UnityEngine
 		}
 
 		// Nothing is buffered for later peers: none can join.
-		public static void RemoveRPCs(NetworkPlayer p) { }
 		public static void RemoveRPCs(NetworkPlayer p, int group) { }
 		public static void RemoveRPCs(NetworkViewID viewID) { }
-		public static void RemoveRPCsInGroup(int group) { }
-		public static void SetSendingEnabled(int group, bool enabled) { }
 
 		public static int GetLastPing(NetworkPlayer p) { return p == player ? 0 : -1; }
-		public static int GetAveragePing(NetworkPlayer p) { return GetLastPing(p); }
 		public static bool HavePublicAddress() { return false; }
 
 		// Sends a network message to every active GameObject of the scene, as the engine does.

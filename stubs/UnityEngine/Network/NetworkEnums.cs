@@ -7,8 +7,6 @@ namespace UnityEngine
 
 	public enum NetworkDisconnection { LostConnection = 20, Disconnected = 19 }
 
-	public enum NetworkStateSynchronization { Off = 0, ReliableDeltaCompressed = 1, Unreliable = 2 }
-
 	public enum MasterServerEvent
 	{
 		RegistrationFailedGameName = 0, RegistrationFailedGameType = 1, RegistrationFailedNoServer = 2,

@@ -9,8 +9,6 @@ namespace UnityEngine
 
 		public string ipAddress { get { return "127.0.0.1"; } }
 		public int port { get { return this == Network.player ? Network.listenPort : 0; } }
-		public string externalIP { get { return ipAddress; } }
-		public int externalPort { get { return port; } }
 		public string guid { get { return index.ToString(); } }
 
 		public static bool operator ==(NetworkPlayer a, NetworkPlayer b) { return a.index == b.index; }

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public sealed class NetworkView : Behaviour
 	{
 		public Component observed;
-		public NetworkStateSynchronization stateSynchronization = NetworkStateSynchronization.ReliableDeltaCompressed;
 		public int group;
 		NetworkViewID m_ViewID = NetworkViewID.Next(false);
 

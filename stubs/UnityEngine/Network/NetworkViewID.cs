@@ -16,7 +16,6 @@ namespace UnityEngine
 			return v;
 		}
 
-		public static NetworkViewID unassigned { get { return new NetworkViewID(); } }
 		public bool isMine { get { return id != 0 && m_Owner == Network.player; } }
 		public NetworkPlayer owner { get { return m_Owner; } }
 		internal bool isAllocated { get { return allocated; } }

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		byte[] m_Bytes = new byte[0];
 
@@ -23,12 +23,9 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public byte[] bytes { get { return m_Bytes; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(m_Bytes); } }
 		// The image is not decoded: a blank texture stands for it.
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
-		public void Dispose() { }
 	}
 }
