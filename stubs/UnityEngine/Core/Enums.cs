@@ -1,7 +1,5 @@
-// Stand-in of the engine's API: SendMessageOptions and Space.
+// Stand-in of the engine's API: SendMessageOptions.
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
-	public enum Space { World = 0, Self = 1 }
 }

@@ -160,19 +160,6 @@ namespace UnityEngine
 			Engine.Send(Engine.Tree(m_transform).ConvertAll(t => t.gameObject), methodName, parameter, options);
 		}
 
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			List<GameObject> chain = new List<GameObject>();
-			for (Transform t = m_transform; (object)t != null; t = t.m_parent)
-			{
-				chain.Add(t.gameObject);
-			}
-			Engine.Send(chain, methodName, value, options);
-		}
-
 		// Finds an active object by name, or by path ("/Main Camera" from a root, "Building/Weapon Racks").
 		public static GameObject Find(string name)
 		{

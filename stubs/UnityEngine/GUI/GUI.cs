@@ -181,10 +181,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Button(position, content); }
 		public static bool Button(Rect position, GUIContent content) { return Do("Button", position, content.text, content.tooltip, 0) == Released; }
 
-		public static bool RepeatButton(Rect position, string text) { return RepeatButton(position, new GUIContent(text)); }
-		public static bool RepeatButton(Rect position, GUIContent content) { return Do("RepeatButton", position, content.text, content.tooltip, 0) >= Released; }
 
-		public static bool Toggle(Rect position, bool value, string text) { return Toggle(position, value, new GUIContent(text)); }
 		public static bool Toggle(Rect position, bool value, GUIContent content)
 		{
 			if (Do("Toggle", position, content.text, content.tooltip, 0) != Released)
@@ -257,7 +254,6 @@ namespace UnityEngine
 		}
 
 		public static void DragWindow() { }
-		public static void DragWindow(Rect position) { }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{

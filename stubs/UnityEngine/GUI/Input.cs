@@ -18,9 +18,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(KeyOf(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(KeyOf(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(KeyOf(name)); }
 		public static bool GetButton(string name) { return bHeld.Contains(name); }
 		public static bool GetButtonDown(string name) { return bDown.Contains(name); }
 		public static bool GetButtonUp(string name) { return bUp.Contains(name); }
@@ -28,41 +25,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-
-		// The engine's key names: "a", "1", "space", "return", "left shift", "up", "[1]", "f1", "mouse 0", ...
-		static KeyCode KeyOf(string name)
-		{
-			string n = name.ToLowerInvariant();
-			if (n.Length == 1 && n[0] >= ' ' && n[0] < 127)
-			{
-				return (KeyCode)n[0];
-			}
-			if (n.Length == 3 && n[0] == '[' && char.IsDigit(n[1]))
-			{
-				return KeyCode.Keypad0 + (n[1] - '0');
-			}
-			if (n.StartsWith("mouse "))
-			{
-				return KeyCode.Mouse0 + int.Parse(n.Substring(6));
-			}
-			string[] names = { "space", "return", "escape", "backspace", "tab", "delete", "insert", "home", "end", "page up", "page down",
-				"up", "down", "left", "right", "left shift", "right shift", "left ctrl", "right ctrl", "left alt", "right alt", "enter" };
-			KeyCode[] codes = { KeyCode.Space, KeyCode.Return, KeyCode.Escape, KeyCode.Backspace, KeyCode.Tab, KeyCode.Delete, KeyCode.Insert,
-				KeyCode.Home, KeyCode.End, KeyCode.PageUp, KeyCode.PageDown, KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.LeftArrow,
-				KeyCode.RightArrow, KeyCode.LeftShift, KeyCode.RightShift, KeyCode.LeftControl, KeyCode.RightControl, KeyCode.LeftAlt,
-				KeyCode.RightAlt, KeyCode.KeypadEnter };
-			int i = Array.IndexOf(names, n);
-			if (i >= 0)
-			{
-				return codes[i];
-			}
-			int f;
-			if (n.StartsWith("f") && int.TryParse(n.Substring(1), out f) && f >= 1 && f <= 15)
-			{
-				return KeyCode.F1 + (f - 1);
-			}
-			throw new ArgumentException("Input Key named: " + name + " is unknown");
-		}
 
 		// --- the player's controls ---
 		public static void StandInSetKey(KeyCode k, bool isHeld)

@@ -7,7 +7,6 @@ namespace UnityEngine
 
 		// In [0, 1], both ends included.
 		public static float value { get { return (float)(rng.Next(0, 16777217) / 16777216.0); } }
-		public static float Range(float min, float max) { return min + (max - min) * value; }
 		// max is excluded; an empty range gives min.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 

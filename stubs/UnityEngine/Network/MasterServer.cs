@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		public static bool dedicatedServer;
 
-		public static void RegisterHost(string gameTypeName, string gameName) { RegisterHost(gameTypeName, gameName, ""); }
 		public static void RegisterHost(string gameTypeName, string gameName, string comment)
 		{
 			if (!Network.isServer)

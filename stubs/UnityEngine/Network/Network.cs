@@ -68,12 +68,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy(GameObject go) { if (go != null) Object.Destroy(go); }
-		public static void Destroy(NetworkViewID viewID)
-		{
-			NetworkView v = NetworkView.Find(viewID);
-			if (v != null) Object.Destroy(v.gameObject);
-		}
 
 		// Destroys what that player made with Network.Instantiate.
 		public static void DestroyPlayerObjects(NetworkPlayer p)
