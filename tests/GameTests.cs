@@ -121,4 +121,29 @@ public class GameTests
 		Assert.Contains("TextField \"Robo:hello\"", Host.Do("key Talk", "type hello", "key Return", "gui"));
 		Assert.Contains("scene LevelSelect", Host.Do("key Menu", "click Back"));
 	}
+
+	[Fact]
+	public void PickupHealsStoneBreaksAndTheLevelResetsWhenTimeRunsOut()
+	{
+		Host.Start("ManEditor");
+		RobotEditorTests.Attach("Sword", "/Body/Shoulder");
+		Host.Do("click Save", "type bot", "click OK", "scene NetLevelEditor",
+			"click " + Lang.S(Lang.V.Block_BlueBirth), "mouse 512 384", "press", "up",
+			"click " + Lang.S(Lang.V.Block_HealthGenerator), "mouse 560 384", "press", "up",
+			"click 普通", "click " + Lang.S(Lang.V.Block_Stone), "mouse 608 384", "press", "up", "click Save", "type st", "click OK",
+			"scene mainmenu", "click Single game", "click Next", "click Load", "click st", "click OK", "click Play", "click OK", "frames 20");
+		RobotMember me = Robot("NetBirthPoint(Clone)");
+		me.name = "Me";
+		me.health = 40;
+		Host.Do("trigger Me/Shoulder /Plane/HealthGenerator/HealthGeneratorPickup(Clone)/pickup");
+		Assert.Equal(90f, me.health);
+		Assert.Null(GameObject.Find("/Plane/HealthGenerator/HealthGeneratorPickup(Clone)"));
+
+		GameObject stone = GameObject.Find("/Plane/Stone");
+		Host.Do("collide Me/Shoulder/Sword /Plane/Stone 60");
+		Assert.False(stone.activeSelf);
+		Assert.NotNull(GameObject.Find("StonePiece(Clone)"));
+		Host.Do("frames 6000");
+		Assert.True(stone.activeSelf);
+	}
 }
