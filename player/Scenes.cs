@@ -16,7 +16,7 @@ public static partial class Scenes
 		}
 		switch (name)
 		{
-		case "mainmenu": MainMenuScene(); break;
+		case "mainmenu": Off(Camera(typeof(MainMenu), typeof(RenameDlg), typeof(AreaDlg)), typeof(RenameDlg), typeof(AreaDlg)); break;
 		case "RobotType": Camera(typeof(RobotTypeUI)); break;
 		case "ManEditor": ManEditor(); break;
 		case "NetLevelEditor": LevelEditor(typeof(NetEditorUI)); break;
@@ -172,11 +172,6 @@ public static partial class Scenes
 			t.name = "icon" + i;
 			go.GetComponent<Icons>().icons.Add(t);
 		}
-	}
-
-	static void MainMenuScene()
-	{
-		Off(Camera(typeof(MainMenu), typeof(RenameDlg), typeof(AreaDlg)), typeof(RenameDlg), typeof(AreaDlg));
 	}
 
 	static void EditorCam(GameObject cam, float distance)
