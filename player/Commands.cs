@@ -69,8 +69,9 @@ public static class Commands
 		case "mouse": Mouse(rest, a); break;
 		case "press": Input.StandInSetMouseButton(a.Length > 0 ? int.Parse(a[0]) : 0, true); break;
 		case "up": Input.StandInSetMouseButton(a.Length > 0 ? int.Parse(a[0]) : 0, false); break;
-		case "collide": Physics.StandInCollide(Obj(a[0]), Obj(a[1]), a.Length > 2 ? Num(a[2]) : 10); break;
-		case "trigger": Physics.StandInTrigger(Obj(a[0]), Obj(a[1])); break;
+		case "collide": Pair(a, (x, y) => Physics.StandInCollide(x, y, a.Length > 2 ? Num(a[2]) : 10)); break;
+		case "trigger": Pair(a, Physics.StandInTrigger); break;
+		case "untrigger": Pair(a, (x, y) => Check(Physics.StandInUntrigger(x, y), "contact " + rest)); break;
 		case "show": Show(rest); return;
 		case "scene": Runtime.LoadScene(rest); break;
 		case "quit": Quit = true; Out.WriteLine("quit"); return;
@@ -152,18 +153,30 @@ public static class Commands
 			return;
 		}
 		GameObject go = Obj(rest);
+		if (go == null)
+		{
+			return;
+		}
 		Vector3 p = go.collider ? go.collider.bounds.center : go.transform.position;
 		Input.StandInSetMousePosition(Camera.main.WorldToScreenPoint(p));
 	}
 
+	// The object at that path, or null when there is none (and the player says so).
 	public static GameObject Obj(string path)
 	{
 		GameObject go = GameObject.Find(path);
-		if (go == null)
-		{
-			throw new ArgumentException("no object " + path);
-		}
+		Check(go != null, "object " + path);
 		return go;
+	}
+
+	// Acts on the objects at the first two paths where both are found.
+	static void Pair(string[] a, Action<GameObject, GameObject> act)
+	{
+		GameObject x = Obj(a[0]), y = Obj(a[1]);
+		if (x != null && y != null)
+		{
+			act(x, y);
+		}
 	}
 
 	static void PrintGui()
@@ -185,6 +198,10 @@ public static class Commands
 	static void Show(string path)
 	{
 		GameObject go = Obj(path);
+		if (go == null)
+		{
+			return;
+		}
 		Out.WriteLine(go.name + (go.activeSelf ? string.Empty : " (inactive)") + " tag " + go.tag + " layer " + go.layer
 			+ " at " + go.transform.position);
 		foreach (Transform child in go.transform)

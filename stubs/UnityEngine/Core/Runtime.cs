@@ -82,6 +82,7 @@ namespace UnityEngine.StandIn
 			}
 			Each(mb => Engine.Start(mb));
 			Each(mb => Callback(mb, "FixedUpdate"));
+			Guard(Physics.StandInStep);
 			Engine.RunCoroutines(true);
 			Each(mb => Engine.Start(mb));
 			Guard(Physics.StandInMouseEvents);

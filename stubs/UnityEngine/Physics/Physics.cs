@@ -16,6 +16,7 @@ namespace UnityEngine
 
 		static readonly HashSet<KeyValuePair<Collider, Collider>> ignored = new HashSet<KeyValuePair<Collider, Collider>>();
 		static GameObject mouseOver, mouseDown;
+		static readonly List<KeyValuePair<GameObject, GameObject>> contacts = new List<KeyValuePair<GameObject, GameObject>>();
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -171,12 +172,40 @@ namespace UnityEngine
 			b.SendMessage("OnCollisionEnter", Collision.StandInMake(cb, ca, a, -dir * speed, point), SendMessageOptions.DontRequireReceiver);
 		}
 
-		// The player's report of a and b touching as triggers: OnTriggerEnter(the other's collider) to both.
+		// The player's report of a and b touching as triggers: OnTriggerEnter(the other's collider) to both; the contact
+		// lasts until StandInUntrigger or until either leaves the scene.
 		public static void StandInTrigger(GameObject a, GameObject b)
 		{
+			TriggerMessage(a, b, "OnTriggerEnter");
+			contacts.Add(new KeyValuePair<GameObject, GameObject>(a, b));
+		}
+
+		// The player's report of a and b parting: OnTriggerExit to both, where they touched.
+		public static bool StandInUntrigger(GameObject a, GameObject b)
+		{
+			if (contacts.RemoveAll(p => p.Key == a && p.Value == b || p.Key == b && p.Value == a) == 0)
+			{
+				return false;
+			}
+			TriggerMessage(a, b, "OnTriggerExit");
+			return true;
+		}
+
+		// Called by the runtime on each physics step: OnTriggerStay to both sides of each contact that lasts.
+		internal static void StandInStep()
+		{
+			contacts.RemoveAll(p => p.Key == null || p.Value == null);
+			foreach (KeyValuePair<GameObject, GameObject> p in contacts.ToArray())
+			{
+				TriggerMessage(p.Key, p.Value, "OnTriggerStay");
+			}
+		}
+
+		static void TriggerMessage(GameObject a, GameObject b, string message)
+		{
 			Collider ca = ColliderOf(a), cb = ColliderOf(b);
-			a.SendMessage("OnTriggerEnter", cb, SendMessageOptions.DontRequireReceiver);
-			b.SendMessage("OnTriggerEnter", ca, SendMessageOptions.DontRequireReceiver);
+			a.SendMessage(message, cb, SendMessageOptions.DontRequireReceiver);
+			b.SendMessage(message, ca, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
