@@ -62,6 +62,7 @@ public static partial class Scenes
 		ui.commonPrefabs.Add(LightParts(search, null));
 		GameObject color = NewBlock("Color", typeof(ColorBlock), typeof(ColorBlockUI), Lang.V.Block_Color);
 		color.renderer.sharedMaterial.mainTexture = color.GetComponent<ColorBlockUI>().tex;
+		color.GetComponent<ColorBlockUI>().tex.name = "palette";
 		ui.commonPrefabs.Add(color);
 
 		ui.electricPrefabs = new List<GameObject>();

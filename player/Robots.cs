@@ -36,13 +36,7 @@ public static partial class Scenes
 		}
 
 		Visual("Grid", null, stand + new Vector3(0, 0.01f, 0), new Vector3(20, 0.01f, 20));
-		GameObject trigger = Make("PlatformTrigger", null, typeof(PlatformTrigger));
-		Off(trigger, typeof(PlatformTrigger));
-		trigger.layer = 2;
-		trigger.transform.position = stand + new Vector3(0, -8, 0);
-		BoxCollider tc = trigger.AddComponent<BoxCollider>();
-		tc.size = new Vector3(60, 4, 60);
-		tc.isTrigger = true;
+		Off(Zone("PlatformTrigger", stand + new Vector3(0, -8, 0), new Vector3(60, 4, 60), typeof(PlatformTrigger)), typeof(PlatformTrigger));
 		Box("Platform", null, stand + new Vector3(0, -0.5f, 0), new Vector3(4, 1, 4));
 		CommonPrefabsObj();
 		ForcePlane();
@@ -81,14 +75,15 @@ public static partial class Scenes
 		GameObject births = Make("DefaultBirth", null);
 		Make("Blue", births.transform).transform.position = new Vector3(-10, 5, 0);
 		Make("Red", births.transform).transform.position = new Vector3(10, 5, 0);
+		Zone("DeadZone", new Vector3(0, -20, 0), new Vector3(400, 4, 400), typeof(DeadZone));
 		ForcePlane();
 	}
 
 	// The "tank" robot type: its body and one part of each kind, named as CreatePrefab and the robot files name them.
 	public static GameObject TankParts()
 	{
-		GameObject explosion = Runtime.MakePrefab(Make("explosion", null, typeof(ParticleEmitter)));
-		GameObject simple = Runtime.MakePrefab(Make("simpleExplosion", null, typeof(ParticleEmitter)));
+		GameObject explosion = Runtime.MakePrefab(Explosion("explosion"));
+		GameObject simple = Runtime.MakePrefab(Explosion("simpleExplosion"));
 		RobotParts parts = Make("tank", null, typeof(RobotParts)).GetComponent<RobotParts>();
 		parts.bodyPrefab = Runtime.MakePrefab(TankBody(explosion));
 		parts.prefabs = new List<GameObject>();
@@ -120,8 +115,10 @@ public static partial class Scenes
 		fc.size = new Vector3(1, 1, 3);
 		GameObject scabbard = Gun(parts.prefabs, "Scabbard", typeof(Scabbard), 20, null);
 		scabbard.AddComponent<AudioSource>();
-		GameObject cut = Box("cut", scabbard.transform, new Vector3(0, 0, 1), new Vector3(0.2f, 0.2f, 2), typeof(Animation));
+		GameObject cut = Box("cut", scabbard.transform, new Vector3(0, 0, 1), new Vector3(0.2f, 0.2f, 2), typeof(Animation), typeof(MeleeObj));
 		cut.GetComponent<BoxCollider>().isTrigger = true;
+		cut.GetComponent<MeleeObj>().objtype = GameObjType.Melee;
+		cut.GetComponent<MeleeObj>().damageRate = 1;
 		foreach (string clip in new string[] { "dragger", "dragger back" })
 		{
 			AnimationClip c = new AnimationClip();
@@ -139,7 +136,7 @@ public static partial class Scenes
 	static GameObject TankBody(GameObject explosion)
 	{
 		GameObject body = Make("TankBody", null, typeof(BodyState), typeof(RobotMember), typeof(RobotMove), typeof(AnimSet),
-			typeof(TimeAnimUI), typeof(AnimSetUI), typeof(FrameUI), typeof(NetworkView), typeof(NetworkInterpolatedTransform));
+			typeof(TimeAnimUI), typeof(AnimSetUI), typeof(FrameUI), typeof(NetworkView), typeof(NetworkInterpolatedTransform), typeof(AudioSource));
 		body.tag = "Body";
 		Off(body, typeof(TimeAnimUI), typeof(AnimSetUI), typeof(FrameUI), typeof(NetworkInterpolatedTransform));
 		Fill(body.GetComponent<TimeAnimUI>());
@@ -180,9 +177,10 @@ public static partial class Scenes
 		return go;
 	}
 
-	// The emitter child "particle" that Thrust opens and closes.
+	// The emitter child "particle" that Thrust opens and closes, and Thrust's cost per physics step (a full bar lasts 4 s).
 	static GameObject Particle(GameObject go)
 	{
+		go.GetComponent<Weapon>().energyCost = 0.5f;
 		Make("particle", go.transform, typeof(ParticleEmitter)).transform.localPosition = new Vector3(0, 0, -0.5f);
 		return go;
 	}
@@ -204,6 +202,26 @@ public static partial class Scenes
 			Box(parts.prefabs[i].name, rack.transform, new Vector3(i % 3 * 1.1f, 3.3f - i / 3 * 1.1f, 0), Vector3.one * 0.8f);
 		}
 		return Runtime.MakePrefab(rack);
+	}
+
+	// What shells, rockets and dying robots leave: particles and the ForceWave's trigger, as wide as the wave's reach.
+	static GameObject Explosion(string name)
+	{
+		GameObject go = Zone(name, Vector3.zero, Vector3.one, typeof(ParticleEmitter), typeof(ForceWave));
+		go.GetComponent<BoxCollider>().size = Vector3.one * 2 * go.GetComponent<ForceWave>().radius;
+		return go;
+	}
+
+	// A trigger box out of the mouse's way (layer Ignore Raycast).
+	static GameObject Zone(string name, Vector3 pos, Vector3 size, params Type[] comps)
+	{
+		GameObject go = Make(name, null, comps);
+		go.layer = 2;
+		go.transform.position = pos;
+		BoxCollider c = go.AddComponent<BoxCollider>();
+		c.size = size;
+		c.isTrigger = true;
+		return go;
 	}
 
 	static void CommonPrefabsObj()
