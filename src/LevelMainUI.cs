@@ -68,6 +68,7 @@ public class LevelMainUI : MonoBehaviour
     {
         title = name;
         focusPrefabs = ps;
+        selectIndex = -1;
         buttonCaps = new List<GameObject>();
         tips = new List<string>();
         texs = new List<Texture2D>();
