@@ -3,14 +3,19 @@ using Xunit;
 
 public class GameTests
 {
-	// Saves the robots "axe" and "bot" (a Sword on the shoulder, a Cannon on key F on it) and the level "lvl" (a blue
-	// birth block and an AI robot block), then goes to mainmenu, in one run as a user does.
+	// Saves the robots "axe" and "bot" (a Sword on the shoulder, on it a Cannon on key F, a Flamethrower on key R and a
+	// Scabbard on key T) and the level "lvl" (a blue birth block and an AI robot block), then goes to mainmenu, in one
+	// run as a user does.
 	static void SaveRobotAndLevel()
 	{
 		Host.Start("ManEditor");
 		RobotEditorTests.Attach("Sword", "/Body/Shoulder");
 		RobotEditorTests.Attach("Cannon", "/Body/Shoulder/Sword");
-		Host.Do("click Mouse1", "key F", "click Save", "type bot", "click OK", "click Save", "type axe", "click OK");
+		Host.Do("click Mouse1", "key F");
+		RobotEditorTests.Attach("Flamethrower", "/Body/Shoulder/Sword/Cannon");
+		Host.Do("click Mouse1", "key R");
+		RobotEditorTests.Attach("Scabbard", "/Body/Shoulder/Sword/Cannon/Flamethrower");
+		Host.Do("click Mouse1", "key T", "click Save", "type bot", "click OK", "click Save", "type axe", "click OK");
 		Host.Do("scene NetLevelEditor", "click " + Lang.S(Lang.V.Block_BlueBirth), "mouse 512 384", "press", "up",
 			"click " + Lang.S(Lang.V.Block_AIRobot), "mouse 560 384", "press", "up", "click Save", "type lvl", "click OK", "scene mainmenu",
 			"click Change name", "type Robo", "click OK");
@@ -105,7 +110,21 @@ public class GameTests
 		RobotMember again = Robot("NetBirthPoint(Clone)");
 		Assert.True(again != me && !again.boolDie);
 		Assert.Equal(100f, again.health);
-		Assert.True(Robot("RandomBirth(Clone)") != ai);
+		RobotMember enemy = Robot("RandomBirth(Clone)");
+		Assert.True(enemy != ai);
+
+		// the flame heats the enemy's part on every step it touches it until the part burns; the drawn blade damages
+		again.name = "Me2";
+		enemy.name = "Enemy2";
+		again.energy = 100;
+		string thrower = "Me2/Shoulder/Sword/Cannon/Flamethrower";
+		Host.Do("hold R", "trigger " + thrower + "/particle Enemy2/Shoulder", "frames 30");
+		Assert.Null(GameObject.Find("Enemy2/Shoulder/bodyBurn(Clone)"));
+		Host.Do("frames 30", "untrigger " + thrower + "/particle Enemy2/Shoulder", "release R");
+		Assert.NotNull(GameObject.Find("Enemy2/Shoulder/bodyBurn(Clone)"));
+		float health = enemy.health;
+		Host.Do("key T", "collide " + thrower + "/Scabbard/cut Enemy2/Shoulder 20");
+		Assert.True(enemy.health < health);
 	}
 
 	[Fact]

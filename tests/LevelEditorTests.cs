@@ -35,6 +35,14 @@ public class LevelEditorTests
 		Wired();
 		Host.Do("mouse /Plane/Power", "press", "up", "slide 1 0.5");
 		Assert.Equal(0.5f, GameObject.Find("/Plane/Light").GetComponent<LightBlock>().lightObj.color.r, 3);
+
+		Plant("普通", Lang.S(Lang.V.Block_Color), "608", "384");
+		Host.Do("mouse /Plane/Color", "press", "up", "click palette");
+		Assert.Equal(new Vector2(0.5f, 0.5f), GameObject.Find("/Plane/Color").GetComponent<MeshFilter>().mesh.uv[0]);
+		// the block in hand is planted after another category is opened; none of that category is taken up with it
+		Plant("普通", Lang.S(Lang.V.Block_Wall), "656", "384");
+		Host.Do("click 互动", "mouse 704 384", "frames 2", "press", "up");
+		Assert.Null(plane.creatingBuilding);
 	}
 
 	[Fact]

@@ -82,13 +82,14 @@ public class RobotEditorTests
 		Assert.Empty(GameObject.Find("/Body").GetComponent<AnimSet>().timeAnims);
 	}
 
-	// A sword on a joint holding a cannon fired by F, with one animation.
+	// A sword on a joint holding a cannon fired by F, with one animation on key G.
 	static void BuildRobot()
 	{
 		Attach("Sword", "/Body/Shoulder");
 		Host.Do("click Add joint");
 		Attach("Cannon", "/Body/Sword");
-		Host.Do("click Mouse1", "key F", "click Edit animations", "frames 30", "click Add animation", "click Edit parts", "frames 30");
+		Host.Do("click Mouse1", "key F", "click Edit animations", "frames 30", "click Add animation", "click TimeAnim",
+			"click Mouse0", "key G", "click Edit parts", "frames 30");
 	}
 
 	[Fact]
@@ -122,6 +123,12 @@ public class RobotEditorTests
 		Assert.NotEqual(Vector3.zero, shoulder.velocity);
 		Host.Do("key F");
 		Assert.NotNull(GameObject.Find("CannonBall(Clone)"));
+		// each animation played heats the robot by 10; once the heat bar is full it is refused
+		for (int i = 0; i < 14; i++)
+		{
+			Host.Do("key G");
+		}
+		Assert.False(GameObject.Find("/Body").GetComponent<AnimSet>().timeAnims[0].Play());
 		Host.Do("trigger /Body/Shoulder /PlatformTrigger");
 		Assert.True(GameObject.Find("/Main Camera").GetComponent<MainUI>().enabled);
 		Host.Do("key Menu");
