@@ -204,12 +204,10 @@ public static partial class Scenes
 		return Runtime.MakePrefab(rack);
 	}
 
-	// What shells, rockets and dying robots leave: particles and the ForceWave's trigger, as wide as the wave's reach.
+	// What shells, rockets and dying robots leave: particles and the ForceWave's trigger, as wide as its reach (radius 10).
 	static GameObject Explosion(string name)
 	{
-		GameObject go = Zone(name, Vector3.zero, Vector3.one, typeof(ParticleEmitter), typeof(ForceWave));
-		go.GetComponent<BoxCollider>().size = Vector3.one * 2 * go.GetComponent<ForceWave>().radius;
-		return go;
+		return Zone(name, Vector3.zero, Vector3.one * 20, typeof(ParticleEmitter), typeof(ForceWave));
 	}
 
 	// A trigger box out of the mouse's way (layer Ignore Raycast).
