@@ -185,22 +185,20 @@ public static partial class Scenes
 		return blockMeshes[k];
 	}
 
-	// The blank cube of that size, moved by offset, with tangents as an imported mesh has (BlockMeshCombiner reads them).
+	// The blank cube of that size, moved by offset, with the cube's tangents (BlockMeshCombiner reads them).
 	static Mesh CubeOf(string name, Vector3 size, Vector3 offset)
 	{
 		Mesh cube = CubeMesh();
 		Vector3[] v = cube.vertices;
-		Vector4[] tangents = new Vector4[v.Length];
 		for (int i = 0; i < v.Length; i++)
 		{
 			v[i] = Vector3.Scale(v[i], size) + offset;
-			tangents[i] = new Vector4(1, 0, 0, 1);
 		}
 		Mesh m = new Mesh();
 		m.name = name;
 		m.vertices = v;
 		m.uv = cube.uv;
-		m.tangents = tangents;
+		m.tangents = cube.tangents;
 		m.triangles = cube.triangles;
 		m.RecalculateNormals();
 		m.RecalculateBounds();
