@@ -51,19 +51,19 @@ public class AnimSet : MonoBehaviour {
 		
 		switch(state){
 		case FootState.Stay:
-			stayAnim.Loop();
+			if(stayAnim!=null) stayAnim.Loop();
 			break;
 		case FootState.Foward:
-			forwardAnim.Loop();
+			if(forwardAnim!=null) forwardAnim.Loop();
 			break;
 		case FootState.Back:
-			backAnim.Loop();
+			if(backAnim!=null) backAnim.Loop();
 			break;
 		case FootState.Left:
-			forwardAnim.Loop();
+			if(forwardAnim!=null) forwardAnim.Loop();
 			break;
 		case FootState.Right:
-			forwardAnim.Loop();
+			if(forwardAnim!=null) forwardAnim.Loop();
 			break;
 		}
 	}

@@ -36,7 +36,7 @@ public class AnimSetUI : MonoBehaviour {
 		if(GUI.Button(rects[1],new GUIContent(icons.icons[6],Lang.S(Lang.V.Delete)))){
 			animSet.DelAnim(timeAnimUI.focusAnim);
 		}
-		if(GUI.Button(rects[4],new GUIContent( icons.icons[3],Lang.S(Lang.V.ChangeName)))){
+		if(GUI.Button(rects[4],new GUIContent( icons.icons[3],Lang.S(Lang.V.ChangeName))) && timeAnimUI.focusAnim){
 			GameObject.Find("Main Camera").GetComponent<RenameDlg>().Show(Lang.S(Lang.V.ChangeName),timeAnimUI.focusAnim.name);
 			GameObject.Find("Main Camera").GetComponent<RenameDlg>().cbOnOK=OnRename;
 		}

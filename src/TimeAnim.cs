@@ -59,7 +59,13 @@ public class TimeAnim : ScriptableObject {
 	
 	public bool Play(){
 		if(animSet.playingAnim){
+			//the interrupted anim ends here as if it had finished
 			animSet.playingAnim.boolPlaying=false;
+			animSet.playingNum--;
+			if(animSet.playingAnim.boolSuper){
+				animSet.member.boolSuper=false;
+			}
+			animSet.playingAnim=null;
 		}
 		if(boolSuper){
 			float needEnergy=frames[frames.Count-1].time*20;
