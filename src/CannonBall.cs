@@ -77,8 +77,8 @@ public class CannonBall : BulletObj
                     }
                     float distance = (this.transform.position - collider.transform.position).magnitude;
                     // Damage falls off with distance. For example, rates of 1 and 2 at distance
-                    // 0.9 give 10*1*2/1.0 = 20.
-                    if (stoneBlock.OnDamage(10 * teamMember.damageRate* damageRate/ (0.1f + distance)))
+                    // 0.9 give 10*1*2/1.0 = 20; a shell with no teamMember takes the rate 1.
+                    if (stoneBlock.OnDamage(10 * (teamMember ? teamMember.damageRate : 1) * damageRate/ (0.1f + distance)))
                     {
                         if (CrossScene.Instance().boolOnline)
                         {

@@ -36,6 +36,9 @@ public class Rocket : BulletObj
 
 	void Explode()
 	{
+		// Disabled by the first explosion; the timer or a later collision must not explode it again.
+		if(!enabled)
+			return;
 		Instantiate(simpleExplosion, transform.position, transform.rotation);
 		GetComponent<ParticleEmitter>().emit = false;
 		GetComponent<MeshRenderer>().enabled = false;

@@ -10,7 +10,7 @@ public class RocketLauncher : Weapon
 		Collider[] cds = new Collider[bulletNum];
 		for(int i = 0; i < bulletNum; i++)
 		{
-			Quaternion newrot = rot * Quaternion.AngleAxis(-angleRange / 2 + (float)i / bulletNum * angleRange, Vector3.up);
+			Quaternion newrot = rot * Quaternion.AngleAxis(-angleRange / 2 + (i + 0.5f) / bulletNum * angleRange, Vector3.up);
 			GameObject gobj = base.Fire(pos, newrot);
 			cds[i] = gobj.collider;
 		}

@@ -79,7 +79,14 @@ public class RobotEditorTests
 		Host.Do("click Delete");
 		Assert.Single(anim.frames);
 		Host.Do("click Delete 2");
-		Assert.Empty(GameObject.Find("/Body").GetComponent<AnimSet>().timeAnims);
+		AnimSet animSet = GameObject.Find("/Body").GetComponent<AnimSet>();
+		Assert.Empty(animSet.timeAnims);
+
+		// a play that interrupts a running animation ends it: it counts as playing no more and its super state ends
+		Host.Do("click Add animation", "click TimeAnim", "mouse 500 108", "press", "up", "click Super", "click Play animation",
+			"click Play animation", "click Add animation", "click TimeAnim", "click Play animation", "frames 100");
+		Assert.Equal(0, animSet.playingNum);
+		Assert.False(animSet.member.boolSuper);
 	}
 
 	// A sword on a joint holding a cannon fired by F, with one animation on key G.
@@ -116,13 +123,17 @@ public class RobotEditorTests
 	{
 		Host.Start("ManEditor");
 		BuildRobot();
-		Host.Do("click Test your design", "frames 30");
+		Attach("RocketLauncher", "/Body/Shoulder");
+		Host.Do("click Mouse1", "key H", "click Test your design", "frames 30");
 		Rigidbody shoulder = GameObject.Find("/Body/Shoulder").rigidbody;
 		Assert.Contains("RobotUI", Host.Do("show /Main Camera").Replace("RobotUI (disabled)", string.Empty));
 		Host.Do("axis Vertical 1", "frames 5", "axis Vertical 0");
 		Assert.NotEqual(Vector3.zero, shoulder.velocity);
 		Host.Do("key F");
 		Assert.NotNull(GameObject.Find("CannonBall(Clone)"));
+		// each of the three rockets explodes once: a second hit and its timer find it spent
+		Host.Do("key H", "collide Rocket(Clone) /Body/Shoulder 5", "collide Rocket(Clone) /Body/Shoulder 5", "frames 350");
+		Assert.Equal(3, System.Array.FindAll(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "simpleExplosion(Clone)").Length);
 		// each animation played heats the robot by 10; once the heat bar is full it is refused
 		for (int i = 0; i < 14; i++)
 		{
