@@ -148,11 +148,9 @@ public class BlockMeshCombiner : ScriptableObject
         
         
         //stoneBlock类型的隐藏块也必须changeindex 
-        if(blocks[0] is StoneBlock){
-            // The unedited index array is kept so ChangeIndex can restore a block's triangles when
-            // it is shown again.
-            bg.triangles = indices;
-        }
+        // The unedited index array is kept for every group, so ChangeIndex can restore a block's
+        // triangles when it is shown again.
+        bg.triangles = indices;
         
 
         typeHash[name] = bg;
@@ -217,7 +215,7 @@ public class BlockMeshCombiner : ScriptableObject
         public Transform trans;
     }
 
-    struct BlockGroup
+    class BlockGroup
     {
         public GameObject obj;
         public List<Block> blocks;

@@ -198,7 +198,9 @@ public class MeshCutter : ScriptableObject
 
         // Each divided triangle added two points to midVertex, so dividing by twice the count
         // gives their mean; for example, 4 cut triangles sum 8 points, which are divided by 8.
-        midVertex /= (midCount * 2); //when cutting a surface midVertex will add twice 
+        // Where no triangle crosses the plane there is no cap, and the centre stays at zero.
+        if (midCount > 0)
+            midVertex /= (midCount * 2); //when cutting a surface midVertex will add twice 
 
         //update intersect with the plane 
         vertexs1[0] = vertexs2[0] = vertexs1[0] = midVertex;
@@ -223,9 +225,9 @@ public class MeshCutter : ScriptableObject
         partTrans.rotation = trans.rotation;
         partTrans.localScale = trans.lossyScale;
 
-        // This GetSide result on the object's world position picks which half stays on obj; part
-        // always receives the other.
-        if (!plane.GetSide(trans.position))
+        // The side of the object's own position, the origin of the local space the plane is in,
+        // picks which half stays on obj; part always receives the other.
+        if (!plane.GetSide(Vector3.zero))
         {
             obj.GetComponent<MeshFilter>().mesh = sliceMesh;
             part.AddComponent<MeshFilter>().mesh = sliceMesh2;

@@ -47,8 +47,11 @@ public class MeshImporterUI : MonoBehaviour {
 		List< FileInfo> objs=new List<FileInfo>();
 		foreach(FileInfo fi in files)
 		{
-			Debug.Log("find obj:"+fi.Name);
-			objs.Add(fi);
+			if (fi.Extension.ToLower() == ".obj")
+			{
+				Debug.Log("find obj:"+fi.Name);
+				objs.Add(fi);
+			}
 		}
 
 		BECode be = new BECode();
@@ -61,7 +64,7 @@ public class MeshImporterUI : MonoBehaviour {
 	        byte[] mToData = new byte[fileStream.Length];
 	        fileStream.Read(mToData, 0, (int)fileStream.Length);
 	        fileStream.Close();
-			string filenamenoExt=fi.Name.Remove(fi.Name.IndexOf("."));
+			string filenamenoExt=Path.GetFileNameWithoutExtension(fi.Name);
 			be.AddNode(filenamenoExt,mToData);
 		}
 		be.ToParent("root");
@@ -69,7 +72,7 @@ public class MeshImporterUI : MonoBehaviour {
 		be.GetLastSon();
 		foreach(FileInfo fi in objs)
 		{
-			string meshname=fi.Name.Remove(fi.Name.IndexOf("."));
+			string meshname=Path.GetFileNameWithoutExtension(fi.Name);
 			Debug.Log("mainName="+meshname);
 			SaveMesh(meshname,fi.FullName,be);
 		}

@@ -113,6 +113,8 @@ public class RobotMeshCombiner : ScriptableObject {
 			int trianglesOffset = 0;
 			for(int i = 0; i < infors.Length; i++) {
 			  Mesh mesh = infors[i].mesh;
+				// A part whose renderer was off or that had no mesh has no slot filled and adds nothing.
+				if(mesh == null) continue;
 				mesh.vertices.CopyTo(vertices, infors[i].vertexOffset);
 				mesh.normals.CopyTo(normals, infors[i].vertexOffset);
 				mesh.tangents.CopyTo(tangents, infors[i].vertexOffset);

@@ -51,10 +51,6 @@ public class objReaderCSharpV4 : ScriptableObject {
 		GameObject obj_gameobject = GameObject.Find (gameObjectName);
 		// allow multiple meshesto be made from different objs
 		initArrayLists ();
-		if (_myMesh != null) {
-			_myMesh.Clear ();// clear old objs
-		}
-		
 		_myMesh= new Mesh();
 		_myMesh.name = _meshName;
 		WWW www3d = new WWW (_textFieldString);
@@ -119,9 +115,6 @@ public class objReaderCSharpV4 : ScriptableObject {
 	{
 		// allow multiple meshesto be made from different objs
 		initArrayLists ();
-		if (_myMesh != null) {
-			_myMesh.Clear ();// clear old objs
-		}
 		_myMesh= new Mesh();
 		_myMesh.name = _meshName;
 		
@@ -221,10 +214,10 @@ public class objReaderCSharpV4 : ScriptableObject {
 	{
 		char[] c = {' ', '\n', '\t' ,'\r'};
 		s = s.TrimEnd(c);
-		string[]splitArray = s.Split(" "[0]);	
-		foreach (string t in splitArray )
+		string[]splitArray = s.Split(c, StringSplitOptions.RemoveEmptyEntries);
+		if (splitArray.Length == 0)
 		{
-			t.Trim ();
+			return;
 		}
 		
 		if (splitArray[0] == "v")

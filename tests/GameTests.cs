@@ -125,6 +125,19 @@ public class GameTests
 		float health = enemy.health;
 		Host.Do("key T", "collide " + thrower + "/Scabbard/cut Enemy2/Shoulder 20");
 		Assert.True(enemy.health < health);
+
+		// a cut keeps the same half on a part wherever the part stands
+		GameObject[] parts = { new GameObject("A"), new GameObject("B") };
+		foreach (GameObject p in parts)
+		{
+			p.AddComponent<MeshFilter>().mesh = Scenes.CubeMesh();
+			p.AddComponent<MeshRenderer>();
+		}
+		parts[1].transform.position = new Vector3(10, 0, 0);
+		GameObject cut;
+		Assert.True(MeshCutter.Cut(parts[0], Vector3.right, new Vector3(0.25f, 0, 0), out cut));
+		Assert.True(MeshCutter.Cut(parts[1], Vector3.right, new Vector3(10.25f, 0, 0), out cut));
+		Assert.Equal(parts[0].GetComponent<MeshFilter>().mesh.vertices, parts[1].GetComponent<MeshFilter>().mesh.vertices);
 	}
 
 	[Fact]
