@@ -21,7 +21,7 @@ public class AIRobotBlockUI : BlockUI
 	protected override void WindowFunction(int windowID)
 	{
 		GUI.Label(rects2[0],"总数");
-		if (!NumberCheck.IsUint32(lifeNum))
+		if (!NumberCheck.IsUint32(lifeNum) || !NumberCheck.IsInt32(lifeNum))
 		{
 			GUI.contentColor = Color.red;
 		} else

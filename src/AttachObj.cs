@@ -92,7 +92,7 @@ public class AttachObj : BasicObj {
 	{
 		Transform mesh=transform.Find("meshcollider");
 		if(mesh)
-			return null;
+			return mesh.gameObject;
 		
 		Vector3 centerOfMass=Vector3.zero;
 		Vector3 inertiaTensor=Vector3.zero;

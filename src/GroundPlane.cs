@@ -121,6 +121,7 @@ public class GroundPlane : MonoBehaviour
 		}
 
 		if (creatingBuilding
+			&& blockX < blockNumX && blockZ < blockNumZ
 			&& !buildings[blockX,0,blockZ])
 		{
 			Plant((byte)blockX,0,(byte)blockZ);

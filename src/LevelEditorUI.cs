@@ -63,7 +63,7 @@ public class LevelEditorUI : MonoBehaviour{
 	}
 	
     void Update(){
-		if ( Input.GetButton ("Menu")) {
+		if ( Input.GetButtonDown ("Menu")) {
 			GameObject.Find("Main Camera").GetComponent<QuestionDlg>().Show(Lang.S(Lang.V.Menu), Lang.S(Lang.V.Back_to_Main_Menu));
 			GameObject.Find("Main Camera").GetComponent<QuestionDlg>().cbOnOK = OnMainMenu;
 		}

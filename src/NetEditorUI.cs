@@ -46,7 +46,7 @@ public class NetEditorUI : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetButton("Menu"))
+		if(Input.GetButtonDown("Menu"))
 		{
 			GameObject.Find("Main Camera").GetComponent<QuestionDlg>().Show(Lang.S(Lang.V.Menu),Lang.S(Lang.V.Back_to_Main_Menu));
 			GameObject.Find("Main Camera").GetComponent<QuestionDlg>().cbOnOK=OnMainMenu;

@@ -61,6 +61,11 @@ public class PressButton : MonoBehaviour
 	/// </summary>
 	private void OnMouseUp()
 	{
+		//a press that was refused left the button up: nothing to release
+		if (transform.localPosition != pressPos)
+		{
+			return;
+		}
 		Release();
 		if (CrossScene.Instance().boolOnline )
 		{

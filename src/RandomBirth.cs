@@ -82,6 +82,10 @@ public class RandomBirth : NetBirthPoint {
 
     private void Birth(int index)
     {
+        if (robotFiles.Count == 0)
+        {
+            return;
+        }
         if (index < 0 && Network.peerType != NetworkPeerType.Disconnected)
         {
             playerIndex = ScoreUI.PlayerInfor.lastPlayerIndex++;

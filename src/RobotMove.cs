@@ -104,8 +104,8 @@ public class RobotMove : BodyMove {
 	}
 	
 	void Update () {
-		if(boolControl && grounded) {
-			if(Input.GetButtonDown("lock")) {
+		if(boolControl) {
+			if(grounded && Input.GetButtonDown("lock")) {
 				GetNearestEnemy();
 				forcePlane.gameObject.SetActiveRecursively(true);
 			} else if(Input.GetButtonUp("lock")) {
