@@ -185,10 +185,10 @@ public class TimeAnim : ScriptableObject {
 				animSet.bodyMove.Rush(-1,0);
 				break;
 			case FootState.RushLeft:
-				animSet.bodyMove.Rush(0,1);
+				animSet.bodyMove.Rush(0,-1);
 				break;
 			case FootState.RushRight:
-				animSet.bodyMove.Rush(0,-1);
+				animSet.bodyMove.Rush(0,1);
 				break;
 			case FootState.Jump:
 				animSet.bodyMove.Jump();

@@ -124,11 +124,17 @@ public class RobotEditorTests
 		Host.Start("ManEditor");
 		BuildRobot();
 		Attach("RocketLauncher", "/Body/Shoulder");
-		Host.Do("click Mouse1", "key H", "click Test your design", "frames 30");
+		Host.Do("click Mouse1", "key H", "click Edit animations", "click TimeAnim", "click Stay", "click Rush left",
+			"click Test your design", "frames 30");
 		Rigidbody shoulder = GameObject.Find("/Body/Shoulder").rigidbody;
 		Assert.Contains("RobotUI", Host.Do("show /Main Camera").Replace("RobotUI (disabled)", string.Empty));
 		Host.Do("axis Vertical 1", "frames 5", "axis Vertical 0");
 		Assert.NotEqual(Vector3.zero, shoulder.velocity);
+		// a rush to the left goes the way a walk to the left does
+		Vector3 before = shoulder.velocity;
+		Host.Do("key G");
+		Vector3 left = Quaternion.AngleAxis(GameObject.Find("/Body").GetComponent<RobotMove>().rotY, Vector3.up) * Vector3.forward;
+		Assert.True(Vector3.Dot(shoulder.velocity - before, left) > 0);
 		Host.Do("key F");
 		Assert.NotNull(GameObject.Find("CannonBall(Clone)"));
 		// each of the three rockets explodes once: a second hit and its timer find it spent
