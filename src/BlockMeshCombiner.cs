@@ -48,7 +48,7 @@ public class BlockMeshCombiner : ScriptableObject
         foreach (DictionaryEntry pair in typeIds)
         {
             List<Block> value = pair.Value as List<Block>;
-            BlockMeshCombiner.Combine(target, value, ((Block)value[0]).name);
+            BlockMeshCombiner.Combine(target, value, value[0].name);
         }
     }
 

@@ -123,8 +123,8 @@ public class CannonBall : BulletObj
 		else{
 			Object.Instantiate( this.simpleExplosion, this.transform.position, this.transform.rotation );
 		}
-		((ParticleEmitter)this.GetComponent< ParticleEmitter >()).emit = false;
-		((Renderer)this.GetComponent< MeshRenderer >()).enabled = false;
+		this.GetComponent< ParticleEmitter >().emit = false;
+		this.GetComponent< MeshRenderer >().enabled = false;
 		// Becoming a trigger and disabling itself stop further collision handling. The object
 		// stays for 2 seconds before it is destroyed.
 		this.GetComponent< Collider >().isTrigger = true;

@@ -171,7 +171,7 @@ public class GameObj : MonoBehaviour
 		}
 		else
 		{
-			Destroy(GetComponent<Collider>() as UnityEngine.Object);
+			Destroy(GetComponent<Collider>());
 			gameObject.AddComponent<BoxCollider>();
 		}
 

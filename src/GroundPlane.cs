@@ -483,7 +483,7 @@ public class GroundPlane : MonoBehaviour
 		{
 			return;
 		}
-		HealthPickup pickup = (HealthPickup)block.obj.transform.Find("pickup").GetComponent<HealthPickup>();
+		HealthPickup pickup = block.obj.transform.Find("pickup").GetComponent<HealthPickup>();
 		if (!pickup)
 		{
 			return;
@@ -503,7 +503,7 @@ public class GroundPlane : MonoBehaviour
 		{
 			return;
 		}
-		EnergyPickup pickup = (EnergyPickup)block.obj.transform.Find("pickup").GetComponent<EnergyPickup>();
+		EnergyPickup pickup = block.obj.transform.Find("pickup").GetComponent<EnergyPickup>();
 		if (!pickup)
 		{
 			return;
@@ -522,7 +522,7 @@ public class GroundPlane : MonoBehaviour
 			{
 				GameObject.Find("Main Camera").GetComponent<Chat>().AddMessage(
 					Lang.S(Lang.V.DownloadMap)+ ":"+MD5Helper.Instance().GetShortName(file),Color.white);
-				GameObject.Find("Main Camera").GetComponent<TransferManager>().WantFileFromHost(file,new TransferManager.CBOnGetFile(OnGetFile));
+				GameObject.Find("Main Camera").GetComponent<TransferManager>().WantFileFromHost(file,OnGetFile);
 			}
 			else
 			{

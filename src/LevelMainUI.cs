@@ -99,7 +99,7 @@ public class LevelMainUI : MonoBehaviour
                 }
                 else if (Block.mouseInBlock)
                 {
-                    groundPlane.buildings[(int)Block.mouseInBlock.posX, (int)Block.mouseInBlock.posY, (int)Block.mouseInBlock.posZ] = null;
+                    groundPlane.buildings[Block.mouseInBlock.posX, Block.mouseInBlock.posY, Block.mouseInBlock.posZ] = null;
                     Destroy(Block.mouseInBlock.gameObject);
                 }
             }

@@ -59,7 +59,7 @@ public class MainMenu : MonoBehaviour
             }
             else
             {
-                CrossScene.Instance().cbOnCall = new CrossScene.CBOnCall(CrossScene.Instance().InitRobotSelectNet);
+                CrossScene.Instance().cbOnCall = CrossScene.Instance().InitRobotSelectNet;
                 Application.LoadLevel("RobotSelect");
             }
         }
@@ -67,7 +67,7 @@ public class MainMenu : MonoBehaviour
         if (GUI.Button(rects[10], new GUIContent(Lang.S(Lang.V.single_game),Lang.S(Lang.V.single_game_Desc))))
         {
             CrossScene.Instance().isServer = true;
-            CrossScene.Instance().cbOnCall = new CrossScene.CBOnCall(CrossScene.Instance().InitRobotSelect);
+            CrossScene.Instance().cbOnCall = CrossScene.Instance().InitRobotSelect;
             Application.LoadLevel("RobotSelect");
         }
 

@@ -29,9 +29,9 @@ public class RobotMember :TeamMember {
     {
         base.Start();
         bodyMove = GetComponent<RobotMove>();
-        maxHealth = maxHealth * Mathf.Pow(healthIncRate, (float)level);
+        maxHealth = maxHealth * Mathf.Pow(healthIncRate, level);
         m_health = maxHealth;
-        m_damageRate = m_damageRate * Mathf.Pow(damageIncRate, (float)level);
+        m_damageRate = m_damageRate * Mathf.Pow(damageIncRate, level);
 
         RobotList.Instance().Add(team, this);
     }

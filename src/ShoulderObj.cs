@@ -43,7 +43,7 @@ public class ShoulderObj : BodyObj
 		}
 		else
 		{
-			Destroy(GetComponent<Collider>() as UnityEngine.Object);
+			Destroy(GetComponent<Collider>());
 			gameObject.AddComponent<BoxCollider>();
 		}
 

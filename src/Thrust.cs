@@ -86,7 +86,7 @@ public class Thrust : Weapon
 		boolEnable = true;
 		if(emitter)
 		{
-			(emitter as GameObject).active = true;
+			emitter.active = true;
 		}
 	}
 
@@ -97,7 +97,7 @@ public class Thrust : Weapon
 		boolEnable = false;
 		if(emitter)
 		{
-			(emitter as GameObject).active = false;
+			emitter.active = false;
 		}
 	}
 }

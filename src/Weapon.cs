@@ -37,7 +37,7 @@ public class Weapon : BodyObj
 		pos = mtx.MultiplyPoint(new Vector3(0, 0, 2*GetComponent<MeshFilter>().mesh.bounds.size.z));
 		//多人物体开火
 		if(bodyMove && bodyMove.boolControl && CrossScene.Instance().boolOnline)
-			net.RPC("RPCFire", RPCMode.Others, new object[]{partIndex, pos, transform.rotation});
+			net.RPC("RPCFire", RPCMode.Others, partIndex, pos, transform.rotation);
 		return Fire(pos, transform.rotation);
 	}
 
