@@ -31,7 +31,6 @@ public class ColorBlockUI : BlockUI {
 	}
 	void PickColor()
 	{
-		Vector2 p = GUIHelper.GetMousePos();
 		Vector2 u = new Vector2(Event.current.mousePosition.x - rects2[0].xMin,Event.current.mousePosition.y - rects2[0].yMin);
 		u.x = (int)((u.x / rects2[0].width) * 1000);
 		u.y = (int)((u.y / rects2[0].height) * 1000);

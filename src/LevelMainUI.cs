@@ -59,8 +59,7 @@ public class LevelMainUI : MonoBehaviour
         }
         else
         {
-            GameObject icons_ = GameObject.Find("/Icons");
-            icons = icons_.GetComponent<Icons>();
+            icons = GameObject.Find("/Icons").GetComponent<Icons>();
         }
     }
 
@@ -161,24 +160,21 @@ public class LevelMainUI : MonoBehaviour
         {
             if (p.name == name)
             {
-                GameObject temp = (GameObject)Instantiate(p, new Vector3(0, 0, 0), p.transform.rotation);
-                return temp;
+                return (GameObject)Instantiate(p, new Vector3(0, 0, 0), p.transform.rotation);
             }
         }
         foreach (GameObject p in electricPrefabs)
         {
             if (p.name == name)
             {
-                GameObject temp = (GameObject)Instantiate(p, new Vector3(0, 0, 0), p.transform.rotation);
-                return temp;
+                return (GameObject)Instantiate(p, new Vector3(0, 0, 0), p.transform.rotation);
             }
         }
         foreach (GameObject p in activePrefabs)
         {
             if (p.name == name)
             {
-                GameObject temp = (GameObject)Instantiate(p, new Vector3(0, 0, 0), p.transform.rotation);
-                return temp;
+                return (GameObject)Instantiate(p, new Vector3(0, 0, 0), p.transform.rotation);
             }
         }
         return new GameObject();

@@ -203,7 +203,7 @@ public class MeshCutter : ScriptableObject
             midVertex /= (midCount * 2); //when cutting a surface midVertex will add twice 
 
         //update intersect with the plane 
-        vertexs1[0] = vertexs2[0] = vertexs1[0] = midVertex;
+        vertexs1[0] = vertexs2[0] = midVertex;
         
         // caculate the new Mesh
         sliceMesh.vertices = vertexs1.ToArray();
