@@ -33,7 +33,7 @@ public class AnimSetUI : MonoBehaviour {
 			animSet.AddAnim("TimeAnim");
 		}
 
-		if(GUI.Button(rects[1],new GUIContent(icons.icons[6],Lang.S(Lang.V.Delete)))){
+		if(GUI.Button(rects[1],new GUIContent(icons.icons[(int)Icons.Index.Delete],Lang.S(Lang.V.Delete)))){
 			animSet.DelAnim(timeAnimUI.focusAnim);
 		}
 		if(GUI.Button(rects[4],new GUIContent( icons.icons[3],Lang.S(Lang.V.ChangeName))) && timeAnimUI.focusAnim){

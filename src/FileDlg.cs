@@ -78,7 +78,7 @@ public class FileDlg : MonoBehaviour {
 		//ToolTip = "Delete"
 		if(selectIndex >= 0 && needFile){
 			if((files[selectIndex].Attributes & FileAttributes.Directory) != FileAttributes.Directory){
-				if (GUI.Button(rects[1], new GUIContent(icons.icons[6], Lang.S(Lang.V.Delete)))){
+				if (GUI.Button(rects[1], new GUIContent(icons.icons[(int)Icons.Index.Delete], Lang.S(Lang.V.Delete)))){
 					files[selectIndex].Delete();
 					SetPath(currentPath.FullName, needFile);
 				}

@@ -92,7 +92,7 @@ public class RandomBirth : NetBirthPoint {
 
             GameObject.Find("Main Camera").networkView.RPC(
                "RPCAddPlayer", RPCMode.All,
-               playerIndex, "机器人", 1);
+               playerIndex, "机器人", (int)Team.Red);
         }
         else
         {

@@ -48,7 +48,7 @@ public class TimeAnimUI : MonoBehaviour {
 				GetComponent<RobotMember>().energy=100;
 			}
 			
-			if(GUI.Button(rects[1],new GUIContent(icons.icons[6],Lang.S(Lang.V.Delete))))
+			if(GUI.Button(rects[1],new GUIContent(icons.icons[(int)Icons.Index.Delete],Lang.S(Lang.V.Delete))))
 			{
 				if(focusFrame!=focusAnim.frames[0])
 					focusAnim.Delframe(focusFrame);
