@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NVector3 = UnityEngine.Vector3;
 
 public class WeaponRack : MonoBehaviour {
 	public MainUI mainUI;
@@ -20,7 +19,7 @@ public class WeaponRack : MonoBehaviour {
 		gameObject.animation.GetClip("WeaponDown").AddEvent(evt);
 		
 		RobotParts rp = ChangeRobotType();
-		GameObject body = (GameObject)Instantiate(rp.bodyPrefab,new NVector3(-11.09622f, -13.81719f, 62.34995f), Quaternion.identity);
+		GameObject body = (GameObject)Instantiate(rp.bodyPrefab,new Vector3(-11.09622f, -13.81719f, 62.34995f), Quaternion.identity);
 		body.name = body.tag = "Body";
 		BodyState bs = body.GetComponent<BodyState>();
 		bs.Start();
@@ -40,11 +39,11 @@ public class WeaponRack : MonoBehaviour {
 		{
 			if(tl.name == CrossScene.Instance().robotType)
 			{
-				rack = (GameObject)Instantiate(tl, new NVector3(0, 0, 0), tl.transform.rotation);
+				rack = (GameObject)Instantiate(tl, new Vector3(0, 0, 0), tl.transform.rotation);
 				rack.transform.parent = transform;
-				rack.transform.localPosition = NVector3.zero;
+				rack.transform.localPosition = Vector3.zero;
 				rack.transform.localRotation = Quaternion.identity;
-				rack.transform.localScale = NVector3.one;
+				rack.transform.localScale = Vector3.one;
 				
 				ret = GameObject.Find("CreatingObjs").GetComponent<CreateManage>().GetRobotParts(CrossScene.Instance().robotType);
 				break;
