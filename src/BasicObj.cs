@@ -145,10 +145,10 @@ public class BasicObj : MonoBehaviour {
 			mousepickObj.transform.position=hit.point;
 			mousepickObj.ResetRotation(hit.normal);
 			parent.GetComponent<BasicObj>().ChangeBindPosNormal(this,hit.point,hit.normal);
-			Rotator r2=mousepickObj.GetComponent<Rotator>();
-			if(r2!=null)
+			Rotator rotator=mousepickObj.GetComponent<Rotator>();
+			if(rotator!=null)
 			{
-				r2.Reset();
+				rotator.Reset();
 				
 			}
 			else

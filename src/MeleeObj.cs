@@ -14,7 +14,7 @@ public class MeleeObj : GameObj
 	//m_jointAffectTimer  函数为SetCanDamage();
 	float jointAffectTimer;
 	protected float jointAffectMaxTime = 0.5f;
-	TrailRenderer trial;
+	TrailRenderer trail;
 	public float pushRate = 20;
 	public float damageTimeRate = 0.03f;
 
@@ -28,7 +28,7 @@ public class MeleeObj : GameObj
 		
 		base.Start();
 
-		trial = GetComponent<TrailRenderer>();
+		trail = GetComponent<TrailRenderer>();
 		cam = GameObject.Find("/Main Camera").transform;
 		
 		if(CrossScene.Instance().state != CrossScene.State.ManEditor)
@@ -57,12 +57,12 @@ public class MeleeObj : GameObj
 	{
 		base.FixedUpdate();
 
-		if(trial)
+		if(trail)
 		{
-			if(member.boolSuper && !trial.enabled)
-				trial.enabled = true;
-			else if(!member.boolSuper && trial.enabled)
-				trial.enabled = false;
+			if(member.boolSuper && !trail.enabled)
+				trail.enabled = true;
+			else if(!member.boolSuper && trail.enabled)
+				trail.enabled = false;
 		}
 	}
 

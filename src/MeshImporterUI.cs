@@ -30,8 +30,8 @@ public class MeshImporterUI : MonoBehaviour {
 		if(filename.Length<=0)
 			return;
 		
-		DirectoryInfo direction=new DirectoryInfo(filename);
-		FileInfo[] files = direction.GetFiles();		
+		DirectoryInfo directory=new DirectoryInfo(filename);
+		FileInfo[] files = directory.GetFiles();		
 		List<FileInfo> texs=new List<FileInfo>();
         foreach (FileInfo fi in files)
         {
@@ -77,7 +77,7 @@ public class MeshImporterUI : MonoBehaviour {
 			SaveMesh(meshname,fi.FullName,be);
 		}
 		be.ToParent("root");
-		be.Save(Application.dataPath+"/../MeshSuit/"+direction.Name+".besharp",false);
+		be.Save(Application.dataPath+"/../MeshSuit/"+directory.Name+".besharp",false);
 	}
 
 

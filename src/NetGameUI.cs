@@ -73,13 +73,13 @@ public class NetGameUI : MonoBehaviour
         GetComponent<NetGameUI>().enabled = true;
         GameObject body = (GameObject)Network.Instantiate( birthPrefab, Vector3.zero, Quaternion.identity , 0);
 
-        BECodeLib.BECode ea = new BECodeLib.BECode();
+        BECodeLib.BECode be = new BECodeLib.BECode();
 
-        ea.Load("robots/" + CrossScene.Instance().selectRobot, false);
-        ea.GetSon("type");
+        be.Load("robots/" + CrossScene.Instance().selectRobot, false);
+        be.GetSon("type");
         string type;
-        ea.Read(out type);
-        ea.ToParent("root");
+        be.Read(out type);
+        be.ToParent("root");
 
         body.networkView.RPC("RPCBirth", RPCMode.AllBuffered, ScoreUI.PlayerInfor.myIndex, (int)team, type, CrossScene.Instance().selectRobot);
     }
@@ -110,9 +110,9 @@ public class NetGameUI : MonoBehaviour
         Network.RemoveRPCs(player, 0);
         Network.RemoveRPCs(player, 1);
         Network.DestroyPlayerObjects(player);
-        ScoreUI.PlayerInfor player2 = scoreUI.GetPlayer(player);
-        networkView.RPC("RPCApplyGlobalMessage", RPCMode.All, player2.name + Lang.S(Lang.V.leaves_room));
-        scoreUI.DelPlayer(player2.playerIndex);
+        ScoreUI.PlayerInfor infor = scoreUI.GetPlayer(player);
+        networkView.RPC("RPCApplyGlobalMessage", RPCMode.All, infor.name + Lang.S(Lang.V.leaves_room));
+        scoreUI.DelPlayer(infor.playerIndex);
 
         GetComponent<TransferManager>().DelPlayer( player );
     }
